@@ -125,7 +125,7 @@ public class ra_sey : MonoBehaviour
     /// number_button_use 0 means the reaction closes with the exit button. Any other value is a row
     /// in the button text tables, and that row's answers are shown.
     /// </summary>
-    public void print_text_reakc(int number, int number_button_use)
+    public void print_text_reakc(int number, int number_button_use = 0)
     {
         reakc_number = number;
         number_button = number_button_use;
@@ -180,7 +180,7 @@ public class ra_sey : MonoBehaviour
 
     }
 
-    public void print_sujet(int number, int number_button_use)
+    public void print_sujet(int number, int number_button_use = 0)
     {
         // While obuchenie_nachalo is true, story calls are ignored; FixedUpdate prints story text
         // 19 itself once its two-second wait ends.
