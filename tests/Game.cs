@@ -31,6 +31,29 @@ public class Game
         return output.ToString();
     }
 
+    // From the menu into a game without the tutorial, past the deck's 3 s wait.
+    public Game start()
+    {
+        return Do("play_just just_play", "wait 160");
+    }
+
+    // Every piece takes 8 dealt cards.
+    public Game fill_hands()
+    {
+        for (int p = 0; p < 5; p++)
+        {
+            if (p > 0)
+            {
+                Do("fishka_" + p + " smena_fishks");
+            }
+            for (int s = 0; s < 8; s++)
+            {
+                Do("centr kliK", "centr karts_poloshit_v_slot slot_" + s);
+            }
+        }
+        return this;
+    }
+
     public centr centr
     {
         get { return GameObject.FindGameObjectWithTag("centr").GetComponent<centr>(); }
