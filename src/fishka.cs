@@ -62,13 +62,11 @@ public class fishka : MonoBehaviour
                 {
                     if(script_center.vibor_fisks_sh != gameObject)
                     {
-                        // The old selection drops by 1 but this piece rises by 2, so a piece
-                        // chosen this way ends 1 unit above the height it had after its own
-                        // earlier pick and drop.
+                        // The old selection drops by 1 and this piece rises by 1.
                         script_center.vibor_fisks_sh.transform.position = new Vector3(script_center.vibor_fisks_sh.transform.position.x,script_center.vibor_fisks_sh.transform.position.y - 1,script_center.vibor_fisks_sh.transform.position.z);
                         script_center.vibor_fisks_sh = null;
                         script_center.vibor_fisks_sh = gameObject;
-                        transform.position = new Vector3(transform.position.x,transform.position.y + 2,transform.position.z);
+                        transform.position = new Vector3(transform.position.x,transform.position.y + 1,transform.position.z);
                     }
                     else
                     {

@@ -1284,6 +1284,8 @@ public class shahmots_stol : MonoBehaviour
 
                 script_centr.smena_mesta_l();
 
+                script_centr.script_bitva.ra_put_karts_bitva();
+
                 // Returning here leaves the opponent piece's stored square and transform unchanged
                 // while the battle runs.
                 return;

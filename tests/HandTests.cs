@@ -120,4 +120,16 @@ public class HandTests
         Assert.True(game.centr.stol[1]);
         Assert.Equal(game.centr.stol_vector[1], game.centr.glav_pk.transform.position);
     }
+
+    [Fact]
+    public void opponent_hand_lays_out_in_one_row()
+    {
+        var game = new Game().to_board().begin().Do("centr ra_sortirovka_karts_bitva");
+        GameObject[] row = game.centr.ra_karts_bitva_inventar;
+        for (int i = 0; i < 8; i++)
+        {
+            Assert.True(row[i] == game.centr.script_ra_fishka_aktiv.karts[i]);
+            Assert.Equal(new Vector3(-1.05f + 2.8f * i - 8 * 2.8f / 2, 2.5f, 9.5f), row[i].transform.position);
+        }
+    }
 }
