@@ -1283,6 +1283,7 @@ public class shahmots_stol : MonoBehaviour
                 if (script_centr.bool_look_dawn_stol_sh) { script_centr.look_dawn_stol_sh(); }
 
                 script_centr.smena_mesta_l();
+                script_centr.off_karts_smena_fisks();
 
                 script_centr.script_bitva.ra_put_karts_bitva();
 
