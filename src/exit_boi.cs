@@ -36,9 +36,8 @@ public class exit_boi : MonoBehaviour
         int count_mas = 0;
         for(int i = 0; i < script_centr.script_sh.ra_fishks.Length; i++)
         {
-            // The test indexes ra_fishks by count_mas, not i, so the skip depends on the kept
-            // count staying in step with the source index.
-            if(script_centr.ra_fishks[count_mas] != script_centr.script_ra_fishka_aktiv.gameObject)
+            // Every entry but the active piece is kept.
+            if(script_centr.script_sh.ra_fishks[i] != script_centr.script_ra_fishka_aktiv.gameObject)
             {
                 new_ra_fishka_mass[count_mas] = script_centr.script_sh.ra_fishks[i]; 
                 new_ra_fishka_mass_position_x[count_mas] = script_centr.script_sh.ra_fishks_position_x[i]; 

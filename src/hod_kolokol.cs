@@ -70,9 +70,9 @@ public class hod_kolokol : MonoBehaviour
             }
             if(can_go == true)
             {
-                for(int i = 0; i < script_center.ra_fishks.Length; i++)
+                for(int i = 0; i < script_center.script_sh.ra_fishks.Length; i++)
                 {
-                    if(script_center.ra_fishks[i] != null)
+                    if(script_center.script_sh.ra_fishks[i] != null)
                     {
                         // Computer pieces move in index order. A move that starts a battle stops
                         // the loop, and later pieces wait for another call.

@@ -102,6 +102,83 @@ public class Game
         return this;
     }
 
+    // The first seed whose battle piece holds these kinds, at the battle table.
+    public static Game battle_with(params string[] kinds)
+    {
+        for (int seed = 1; ; seed++)
+        {
+            var game = new Game(seed).to_board().begin().battle();
+            var names = new System.Collections.Generic.List<string>();
+            foreach (GameObject k in game.centr.script_fishka.karts)
+            {
+                names.Add(k.name);
+            }
+            if (System.Array.TrueForAll(kinds, names.Contains))
+            {
+                return game.Do("centr smena_mesta_l");
+            }
+        }
+    }
+
+    // A hand card of this kind into battle slot s.
+    public GameObject slot(string kind, int s)
+    {
+        GameObject card = System.Array.Find(centr.script_fishka.karts, k => k != null && k.name == kind);
+        Do("#" + card.id + " karts_slot_bitva", "centr bitva_slot_pet slot_bitva_" + s);
+        return card;
+    }
+
+    // Turns of battle until a side runs out of cards: empty slots take hand cards (actors first),
+    // each usable card attacks (volk with its ult, tired cards rest), then the turn passes.
+    public Game fight()
+    {
+        centr c = centr;
+        Do("centr smena_mesta_l");
+        for (int round = 0; round < 60 && sey.reakc_number == 0; round++)
+        {
+            for (int s = 0; s < 4; s++)
+            {
+                GameObject card = null;
+                foreach (GameObject k in c.script_fishka.karts)
+                {
+                    if (k != null && (card == null || (card.name == "brevno" || card.name == "kapkan") && k.name != "brevno" && k.name != "kapkan"))
+                    {
+                        card = k;
+                    }
+                }
+                if (c.karts_bitva_v_slot[s] == null && card != null)
+                {
+                    Do("#" + card.id + " karts_slot_bitva", "centr bitva_slot_pet slot_bitva_" + s);
+                }
+            }
+            for (int s = 0; s < 4; s++)
+            {
+                GameObject k = c.karts_bitva_v_slot[s];
+                if (k != null && c.pk_bitva_can_use_karts[s])
+                {
+                    Do("#" + k.id + " karts_slot_bitva");
+                    Do(k.name == "volk" && c.bitva_stamina[s] >= 2 ? "centr ults" : c.bitva_stamina[s] >= 1 || k.name == "mish" ? "centr atak" : "centr stamin");
+                    if (c.script_bitva.buttons_slot[0].activeSelf)
+                    {
+                        Do("centr atak_slot atak_slot_" + System.Array.FindIndex(c.ra_karts_bitva, r => r != null));
+                    }
+                }
+            }
+            Do("centr perehod_hod", "wait 1");
+        }
+        return this;
+    }
+
+    // Closes texts one by one, each shown whole first, while one is on screen.
+    public Game close()
+    {
+        for (int i = 0; i < 40 && sey.text_object.activeSelf; i++)
+        {
+            Do("centr exit_text", "centr exit_text");
+        }
+        return this;
+    }
+
     public centr centr
     {
         get { return GameObject.FindGameObjectWithTag("centr").GetComponent<centr>(); }
