@@ -67,3 +67,259 @@ public class BattleTests
         Assert.Equal(4, Array.FindAll(c.script_ra_fishka_aktiv.karts, k => k == null).Length);
     }
 }
+
+public class BattleActionTests
+{
+    static Game ready(out GameObject volk, out GameObject zaic, out GameObject mish)
+    {
+        var game = Game.battle_with("volk", "zaic", "mish");
+        volk = game.slot("volk", 0);
+        zaic = game.slot("zaic", 1);
+        mish = game.slot("mish", 2);
+        game.Do("centr perehod_hod");
+        return game;
+    }
+
+    [Fact]
+    public void slotted_cards_act_from_the_panel()
+    {
+        var game = ready(out GameObject volk, out GameObject zaic, out GameObject mish);
+        centr c = game.centr;
+        bitva b = c.script_bitva;
+
+        // volk: the panel with its costs, then a plain attack on the card opposite.
+        int ra_hp = c.ra_bitva_hp[0], stamina = c.bitva_stamina[0];
+        game.Do("#" + volk.id + " karts_slot_bitva");
+        Assert.True(b.panel_button.activeSelf);
+        Assert.Equal("укус:2", b.ults_button_text.text);
+        game.Do("centr atak");
+        Assert.Equal(ra_hp - c.bitva_damage[0], c.ra_bitva_hp[0]);
+        Assert.Equal(stamina - 1, c.bitva_stamina[0]);
+        Assert.False(c.pk_bitva_can_use_karts[0]);
+        Assert.False(b.panel_button.activeSelf);
+
+        // zaic: health to 5, a hit, and the ult repeats on the next round.
+        ra_hp = c.ra_bitva_hp[1];
+        stamina = c.bitva_stamina[1];
+        game.Do("#" + zaic.id + " karts_slot_bitva", "centr ults");
+        Assert.Equal(5, c.bitva_hp[1]);
+        Assert.Equal(stamina - 1, c.bitva_stamina[1]);
+        Assert.Equal(ra_hp - zaic.GetComponent<zaicpokaz>().mu_damage, c.ra_bitva_hp[1]);
+        Assert.Equal(c.hod_kol, b.zaic[1]);
+
+        // mish: its ult shows the slot buttons and moves it to the one chosen.
+        stamina = c.bitva_stamina[2];
+        int hp = c.bitva_hp[2];
+        game.Do("#" + mish.id + " karts_slot_bitva", "centr ults");
+        Assert.True(b.buttons_mish[3].activeSelf);
+        game.Do("centr ult_mish mish_slot_3");
+        Assert.True(c.karts_bitva_v_slot[3] == mish);
+        Assert.True(c.karts_bitva_v_slot[2] == null);
+        Assert.Equal(stamina - 2, c.bitva_stamina[3]);
+        Assert.Equal(hp, c.bitva_hp[3]);
+
+        int started = b.zaic[1];
+        game.Do("centr perehod_hod");
+        Assert.Equal(started + 2, c.hod_kol);
+        Assert.Equal(c.hod_kol, b.zaic_kol_use_ult[1]);
+        Assert.Equal(5, c.bitva_hp[1]);
+        Assert.DoesNotContain("Exception", game.errors.ToString());
+    }
+
+    [Fact]
+    public void volk_bites_for_one_more_rests_and_a_tired_card_does_nothing()
+    {
+        var game = ready(out GameObject volk, out GameObject zaic, out GameObject mish);
+        centr c = game.centr;
+        int ra_hp = c.ra_bitva_hp[0], stamina = c.bitva_stamina[0];
+        game.Do("#" + volk.id + " karts_slot_bitva", "centr ults");
+        Assert.Equal(ra_hp - c.bitva_damage[0] - 1, c.ra_bitva_hp[0]);
+        Assert.Equal(stamina - 2, c.bitva_stamina[0]);
+
+        stamina = c.bitva_stamina[2];
+        game.Do("#" + mish.id + " karts_slot_bitva", "centr stamin");
+        Assert.Equal(stamina + 2, c.bitva_stamina[2]);
+        Assert.False(c.pk_bitva_can_use_karts[2]);
+
+        // zaic without the 3 stamina of its ult: nothing changes, the panel closes.
+        c.bitva_stamina[1] = 2;
+        int hp = c.bitva_hp[1];
+        game.Do("#" + zaic.id + " karts_slot_bitva", "centr ults");
+        Assert.Equal(new[] { hp, 2 }, new[] { c.bitva_hp[1], c.bitva_stamina[1] });
+        Assert.True(c.pk_bitva_can_use_karts[1]);
+        Assert.False(c.script_bitva.panel_button.activeSelf);
+
+        game.Do("#" + zaic.id + " karts_slot_bitva", "centr bitva.exit");
+        Assert.False(c.script_bitva.panel_button.activeSelf);
+        Assert.Equal(c.slot_bitva[1].transform.position.y + 2.2f, zaic.transform.position.y, 3);
+    }
+
+    [Fact]
+    public void an_empty_lane_lets_the_attack_choose_its_slot()
+    {
+        var game = ready(out GameObject volk, out GameObject zaic, out GameObject mish);
+        centr c = game.centr;
+        UnityEngine.Object.Destroy(c.ra_karts_bitva[0]);
+        int ra_hp = c.ra_bitva_hp[3], stamina = c.bitva_stamina[0];
+        game.Do("wait 1", "#" + volk.id + " karts_slot_bitva", "centr atak");
+        Assert.All(c.script_bitva.buttons_slot, s => Assert.True(s.activeSelf));
+        game.Do("centr atak_slot atak_slot_3");
+        Assert.Equal(ra_hp - c.bitva_damage[0], c.ra_bitva_hp[3]);
+        Assert.Equal(stamina - 1, c.bitva_stamina[0]);
+        Assert.All(c.script_bitva.buttons_slot, s => Assert.False(s.activeSelf));
+    }
+
+    [Fact]
+    public void dead_cards_leave_a_kapkan_hits_back_and_a_zaic_drops_its_ult()
+    {
+        var game = Game.battle_with("kapkan", "zaic");
+        centr c = game.centr;
+        GameObject kapkan = game.slot("kapkan", 0);
+        GameObject zaic = game.slot("zaic", 1);
+        game.Do("centr perehod_hod", "#" + zaic.id + " karts_slot_bitva", "centr ults");
+        Assert.NotEqual(0, c.script_bitva.zaic[1]);
+
+        int ra_hp = c.ra_bitva_hp[0];
+        c.bitva_hp[0] = 0;
+        c.bitva_hp[1] = 0;
+        c.script_bitva.sortirovka(kapkan);
+        c.script_bitva.sortirovka(zaic);
+        game.Do("wait 1");
+        Assert.True(c.karts_bitva_v_slot[0] == null);
+        Assert.True(c.karts_bitva_v_slot[1] == null);
+        Assert.Equal(ra_hp - 3, c.ra_bitva_hp[0]);
+        Assert.Equal(0, c.script_bitva.zaic[1]);
+    }
+}
+
+public class BattleEndTests
+{
+    [Fact]
+    public void the_opponent_out_of_cards_loses_its_piece()
+    {
+        var game = new Game(2).to_board().begin().battle().fight();
+        centr c = game.centr;
+        Assert.Equal(12, game.sey.reakc_number);
+        GameObject ra = c.ra_fishka_aktiv;
+        fishka piece = c.script_fishka;
+        int cards = Array.FindAll(piece.karts, k => k != null).Length + Array.FindAll(c.karts_bitva_v_slot, k => k != null).Length;
+
+        game.close().Do("wait 1");
+        Assert.True(ra == null);
+        Assert.False(c.bitva);
+        Assert.True(c.stol[1]);
+        Assert.Equal(c.stol_vector[1], c.glav_pk.transform.position);
+        Assert.Equal(cards, Array.FindAll(piece.karts, k => k != null).Length);
+        Assert.All(c.karts_bitva_v_slot, k => Assert.True(k == null));
+        Assert.DoesNotContain("Exception", game.errors.ToString());
+    }
+
+    [Fact]
+    public void the_player_out_of_cards_loses_the_piece()
+    {
+        var game = new Game(5).to_board().begin().battle().fight();
+        centr c = game.centr;
+        Assert.Equal(22, game.sey.reakc_number);
+        GameObject piece = c.fishka_aktive, ra = c.ra_fishka_aktiv;
+        game.close().Do("wait 1");
+        Assert.True(piece == null);
+        Assert.True(ra != null);
+        Assert.False(c.bitva);
+        Assert.True(c.stol[1]);
+        Assert.True(c.fishka_aktive != null);
+        Assert.DoesNotContain("Exception", game.errors.ToString());
+    }
+
+    [Fact]
+    public void both_out_of_cards_lose_both_pieces()
+    {
+        var game = new Game(2).to_board().begin().battle().fight();
+        centr c = game.centr;
+        GameObject piece = c.fishka_aktive, ra = c.ra_fishka_aktiv;
+        foreach (GameObject k in c.script_fishka.karts)
+        {
+            UnityEngine.Object.Destroy(k);
+        }
+        foreach (GameObject k in c.karts_bitva_v_slot)
+        {
+            UnityEngine.Object.Destroy(k);
+        }
+        game.Do("wait 1", "centr perehod_hod");
+        Assert.Equal(16, game.sey.reakc_number);
+        game.close().Do("wait 1");
+        Assert.True(piece == null);
+        Assert.True(ra == null);
+        Assert.True(c.stol[1]);
+    }
+
+    [Theory]
+    [InlineData(true, false, 26)]
+    [InlineData(false, true, 34)]
+    [InlineData(true, true, 40)]
+    public void with_a_side_gone_going_right_ends_the_game_in_the_menu(bool ra_gone, bool pk_gone, int text)
+    {
+        var game = new Game().to_board();
+        centr c = game.centr;
+        foreach (GameObject g in ra_gone ? c.ra_fishks : new GameObject[0])
+        {
+            UnityEngine.Object.Destroy(g);
+        }
+        foreach (GameObject g in pk_gone ? c.fishks : new GameObject[0])
+        {
+            UnityEngine.Object.Destroy(g);
+        }
+        game.Do("wait 1", "centr smena_mesta_r");
+        Assert.Equal(text, game.sey.reakc_number);
+        game.close();
+        Assert.Equal("menu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+    }
+}
+
+public class RetreatTests
+{
+    [Fact]
+    public void retreat_shows_at_the_battle_table_and_drops_only_the_active_opponent()
+    {
+        var game = new Game(5).to_board().begin().battle();
+        centr c = game.centr;
+        shahmots_stol sh = c.script_sh;
+        GameObject button = c.GetComponent<exit_boi>().button;
+        game.Do("wait 1");
+        Assert.False(button.activeSelf);
+        game.Do("centr smena_mesta_l");
+        Assert.True(button.activeSelf);
+
+        GameObject active = c.ra_fishka_aktiv;
+        var kept = new System.Collections.Generic.List<(GameObject, int, int)>();
+        for (int i = 0; i < 5; i++)
+        {
+            if (sh.ra_fishks[i] != active)
+            {
+                kept.Add((sh.ra_fishks[i], sh.ra_fishks_position_x[i], sh.ra_fishks_position_z[i]));
+            }
+        }
+        Assert.NotEqual(4, Array.IndexOf(sh.ra_fishks, active));
+
+        game.Do("centr button_aktiv");
+        Assert.Equal(10, game.sey.reakc_number);
+        Assert.False(c.bitva);
+        Assert.Equal(4, sh.ra_fishks.Length);
+        for (int i = 0; i < 4; i++)
+        {
+            Assert.Equal(kept[i], (sh.ra_fishks[i], sh.ra_fishks_position_x[i], sh.ra_fishks_position_z[i]));
+        }
+        game.Do("centr exit_text", "centr exit_text");
+        Assert.Equal(11, game.sey.reakc_number);
+        game.close();
+        Assert.True(active == null);
+
+        // The next bell steps the four that are left, each on its own square.
+        game.Do("centr smena_mesta_r", "centr smena_mesta_r", "centr hod");
+        Assert.True(c.stol[2] || c.bitva);
+        for (int i = 0; i < 4; i++)
+        {
+            Assert.Equal(sh.stol_position_x[sh.ra_fishks_position_x[i]], sh.ra_fishks[i].transform.position.x);
+        }
+        Assert.DoesNotContain("Exception", game.errors.ToString());
+    }
+}

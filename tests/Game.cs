@@ -9,9 +9,12 @@ public class Game
 {
     readonly StringWriter output = new StringWriter();
     readonly Player player;
+    // Standard error: the engine prints scripts' exceptions there.
+    public readonly StringWriter errors = new StringWriter();
 
     public Game(int seed = 1)
     {
+        System.Console.SetError(errors);
         player = new Player(output, seed);
     }
 
@@ -172,7 +175,7 @@ public class Game
     // Closes texts one by one, each shown whole first, while one is on screen.
     public Game close()
     {
-        for (int i = 0; i < 40 && sey.text_object.activeSelf; i++)
+        for (int i = 0; i < 40 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "play" && sey.text_object.activeSelf; i++)
         {
             Do("centr exit_text", "centr exit_text");
         }
