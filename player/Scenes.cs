@@ -1,7 +1,6 @@
 // The two scenes, built in code as loading them would: objects, components, field values,
 // prefabs. Scene data that the scripts leave open gets plain values (see ../shared/scene.md).
 using System;
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -206,17 +205,19 @@ public static class Scenes
         sh.ra_base_fishks = obj("ra_base", null, 0, 0, 0).MakePrefab();
         sh.base_fishks = obj("base", null, 0, 0, 0).MakePrefab();
 
-        // Start squares and the cell marks of rows 6 and 7.
-        var kletki = new List<GameObject>();
+        // Start squares, and a few cell marks on rows 6 and 7.
         for (int z = 6; z < 8; z++)
         {
             for (int x = 0; x < 8; x++)
             {
                 obj((z * 10 + x).ToString(), null, 39.139f + 2.5f * x, 0.1f, 10.182f - 2.5f * z);
-                kletki.Add(obj("kletka_" + (z * 10 + x), null, 39.139f + 2.5f * x, 0.3f, 10.182f - 2.5f * z, false));
             }
         }
-        c.pokaz_vozmojno = kletki.ToArray();
+        c.pokaz_vozmojno = new GameObject[4];
+        for (int i = 0; i < 4; i++)
+        {
+            c.pokaz_vozmojno[i] = obj("kletka_" + i, null, 41.639f + 5 * i, 0.3f, 10.182f - 2.5f * (6 + i % 2), false);
+        }
 
         kolokol.started_game = true;
 

@@ -51,7 +51,10 @@ public class Game
             }
             for (int s = 0; s < 8; s++)
             {
-                Do("centr kliK", "centr karts_poloshit_v_slot slot_" + s);
+                if (centr.fishks[p].GetComponent<fishka>().karts[s] == null)
+                {
+                    Do("centr kliK", "centr karts_poloshit_v_slot slot_" + s);
+                }
             }
         }
         return this;
@@ -172,10 +175,10 @@ public class Game
         return this;
     }
 
-    // Closes texts one by one, each shown whole first, while one is on screen.
+    // Closes texts one by one, each shown whole first, while one is on screen or typing.
     public Game close()
     {
-        for (int i = 0; i < 40 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "play" && sey.text_object.activeSelf; i++)
+        for (int i = 0; i < 40 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "play" && (sey.text_object.activeSelf || sey.reakc || sey.sujet); i++)
         {
             Do("centr exit_text", "centr exit_text");
         }
