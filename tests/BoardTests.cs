@@ -163,6 +163,8 @@ public class BoardTests
         centr c = game.centr;
         Assert.True(c.stol[1]);
         Assert.Equal(c.stol_vector[1], c.glav_pk.transform.position);
+        game.Do("centr kliK");
+        Assert.True(c.script_spawnkarts.new_kart == null);
         Assert.All(c.ra_karts_bitva, k => Assert.True(k != null));
         foreach (GameObject ra in c.ra_fishks)
         {
@@ -181,5 +183,40 @@ public class BoardTests
         int x = sh.ra_fishks_position_x[0], z = sh.ra_fishks_position_z[0];
         game.Do("key F7");
         Assert.NotEqual(x * 8 + z, sh.ra_fishks_position_x[0] * 8 + sh.ra_fishks_position_z[0]);
+    }
+
+    [Fact]
+    public void a_block_stops_a_step()
+    {
+        for (int seed = 1; ; seed++)
+        {
+            var game = new Game(seed).to_board();
+            shahmots_stol sh = game.centr.script_sh;
+            int s = Array.FindIndex(sh.blok_1x1_position_z, z => z >= 6);
+            int x = s < 0 ? 0 : sh.blok_1x1_position_x[s], z = s < 0 ? 0 : 13 - sh.blok_1x1_position_z[s];
+            if (s < 0 || s >= sh.blok_1x1_kol || blocked(sh, x, z))
+            {
+                continue;
+            }
+            game.Do("fishka_0 vibor_fishka_sh", "centr put_fishka_stol_sh " + (z * 10 + x)).place(1, 2, 3, 4);
+            game.Do("centr hod", "centr use_button_l").close().Do("centr hod");
+            string step = z == 7 ? "u_hod_fishka" : "d_hod_fishka";
+            game.Do("fishka_0 vibor_fishka_sh", "fishka_0 " + step + " fishka_0/hod_u");
+            Assert.Equal(new[] { x, z }, new[] { sh.fishks_position_x[0], sh.fishks_position_z[0] });
+            Assert.True(sh.fishka_can_hod[0]);
+            return;
+        }
+    }
+
+    static bool blocked(shahmots_stol sh, int x, int z)
+    {
+        for (int s = 0; s < sh.blok_1x1_kol; s++)
+        {
+            if (sh.blok_1x1_position_x[s] == x && sh.blok_1x1_position_z[s] == z)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 }

@@ -273,11 +273,6 @@ namespace UnityEngine
             get { return parent_transform; }
         }
 
-        public IEnumerable<Transform> GetChildren()
-        {
-            return children;
-        }
-
         public Vector3 localPosition
         {
             get { return local_position; }
