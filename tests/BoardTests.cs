@@ -67,20 +67,11 @@ public class BoardTests
     [Fact]
     public void a_block_on_a_start_square_refuses_the_piece()
     {
-        for (int seed = 1; ; seed++)
-        {
-            var game = new Game(seed).to_board();
-            shahmots_stol sh = game.centr.script_sh;
-            int s = Array.FindIndex(sh.blok_1x1_position_z, z => z >= 6);
-            if (s < 0 || s >= sh.blok_1x1_kol)
-            {
-                continue;
-            }
-            game.Do("fishka_1 vibor_fishka_sh", "centr put_fishka_stol_sh " + (sh.blok_1x1_position_z[s] * 10 + sh.blok_1x1_position_x[s]));
-            Assert.True(sh.fishks_stol_sh[1] == null);
-            Assert.True(game.centr.vibor_fisks_sh == game.centr.fishks[1]);
-            return;
-        }
+        var game = Game.board_with_start_block(out int s);
+        shahmots_stol sh = game.centr.script_sh;
+        game.Do("fishka_1 vibor_fishka_sh", "centr put_fishka_stol_sh " + (sh.blok_1x1_position_z[s] * 10 + sh.blok_1x1_position_x[s]));
+        Assert.True(sh.fishks_stol_sh[1] == null);
+        Assert.True(game.centr.vibor_fisks_sh == game.centr.fishks[1]);
     }
 
     [Fact]
@@ -188,35 +179,14 @@ public class BoardTests
     [Fact]
     public void a_block_stops_a_step()
     {
-        for (int seed = 1; ; seed++)
-        {
-            var game = new Game(seed).to_board();
-            shahmots_stol sh = game.centr.script_sh;
-            int s = Array.FindIndex(sh.blok_1x1_position_z, z => z >= 6);
-            int x = s < 0 ? 0 : sh.blok_1x1_position_x[s], z = s < 0 ? 0 : 13 - sh.blok_1x1_position_z[s];
-            if (s < 0 || s >= sh.blok_1x1_kol || blocked(sh, x, z))
-            {
-                continue;
-            }
-            game.Do("fishka_0 vibor_fishka_sh", "centr put_fishka_stol_sh " + (z * 10 + x)).place(1, 2, 3, 4);
-            game.Do("centr hod", "centr use_button_l").close().Do("centr hod");
-            string step = z == 7 ? "u_hod_fishka" : "d_hod_fishka";
-            game.Do("fishka_0 vibor_fishka_sh", "fishka_0 " + step + " fishka_0/hod_u");
-            Assert.Equal(new[] { x, z }, new[] { sh.fishks_position_x[0], sh.fishks_position_z[0] });
-            Assert.True(sh.fishka_can_hod[0]);
-            return;
-        }
-    }
-
-    static bool blocked(shahmots_stol sh, int x, int z)
-    {
-        for (int s = 0; s < sh.blok_1x1_kol; s++)
-        {
-            if (sh.blok_1x1_position_x[s] == x && sh.blok_1x1_position_z[s] == z)
-            {
-                return true;
-            }
-        }
-        return false;
+        var game = Game.board_with_start_block(out int s);
+        shahmots_stol sh = game.centr.script_sh;
+        int x = sh.blok_1x1_position_x[s], z = 13 - sh.blok_1x1_position_z[s];
+        game.Do("fishka_0 vibor_fishka_sh", "centr put_fishka_stol_sh " + (z * 10 + x)).place(1, 2, 3, 4);
+        game.Do("centr hod", "centr use_button_l").close().Do("centr hod");
+        string step = z == 7 ? "u_hod_fishka" : "d_hod_fishka";
+        game.Do("fishka_0 vibor_fishka_sh", "fishka_0 " + step + " fishka_0/hod_u");
+        Assert.Equal(new[] { x, z }, new[] { sh.fishks_position_x[0], sh.fishks_position_z[0] });
+        Assert.True(sh.fishka_can_hod[0]);
     }
 }

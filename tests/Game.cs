@@ -1,4 +1,5 @@
 // Drives the player as a person would: lines of input, then reads the screen or the scene.
+using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -75,11 +76,7 @@ public class Game
             string square = null;
             for (int n = 70; square == null; n = n == 77 ? 60 : n + 1)
             {
-                bool taken = false;
-                for (int s = 0; s < sh.blok_1x1_kol; s++)
-                {
-                    taken |= sh.blok_1x1_position_z[s] * 10 + sh.blok_1x1_position_x[s] == n;
-                }
+                bool taken = blocked(sh, n % 10, n / 10);
                 for (int s = 0; s < 5; s++)
                 {
                     taken |= sh.fishks_stol_sh[s] != null && sh.fishks_position_z[s] * 10 + sh.fishks_position_x[s] == n;
@@ -89,6 +86,34 @@ public class Game
             Do("fishka_" + p + " vibor_fishka_sh", "centr put_fishka_stol_sh " + square);
         }
         return this;
+    }
+
+    public static bool blocked(shahmots_stol sh, int x, int z)
+    {
+        for (int s = 0; s < sh.blok_1x1_kol; s++)
+        {
+            if (sh.blok_1x1_position_x[s] == x && sh.blok_1x1_position_z[s] == z)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    // The first seed with a block on a start row (returned in block) whose square on the other
+    // start row is free, at the board.
+    public static Game board_with_start_block(out int block)
+    {
+        for (int seed = 1; ; seed++)
+        {
+            var game = new Game(seed).to_board();
+            shahmots_stol sh = game.centr.script_sh;
+            block = Array.FindIndex(sh.blok_1x1_position_z, z => z >= 6);
+            if (block >= 0 && block < sh.blok_1x1_kol && !blocked(sh, sh.blok_1x1_position_x[block], 13 - sh.blok_1x1_position_z[block]))
+            {
+                return game;
+            }
+        }
     }
 
     // All five placed, the bell, "yes", and the start text closed.
