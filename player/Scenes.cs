@@ -182,6 +182,7 @@ public static class Scenes
             sh.start_fishks_position[i] = new Vector3(stol_vector[1].x - 5 + 2.5f * i, 0.255f, -4);
         }
         c.vector_fishka_aktiv = sh.start_fishks_position[0];
+        c.vector_smena_fishks_aktiv = c.vector_fishka_aktiv;
         GameObject first = piece("fishka_0", sh.start_fishks_position[0]);
         first.GetComponent<fishka>().Button_smena.SetActive(false);
         first.GetComponent<fishka>().mu_number.text = "1";
@@ -232,8 +233,8 @@ public static class Scenes
         sey.text = text("text", sey.text_object);
         sey.panel = obj("panel", ui, 0, 0, 0, false);
         sey.button_exit = obj("button_exit", ui, 400, -400, 0, false);
-        sey.button_r_text = button("otvet_r", ui, 200, -400);
-        sey.button_l_text = button("otvet_l", ui, -200, -400);
+        sey.button_r_text = button("otvet_r", sey.panel, 200, -400);
+        sey.button_l_text = button("otvet_l", sey.panel, -200, -400);
         sey.button_r = sey.button_r_text.transform.parent.gameObject;
         sey.button_l = sey.button_l_text.transform.parent.gameObject;
         sey.spawn_karts_obuchenie_n = 0;

@@ -824,12 +824,14 @@ public class bitva : MonoBehaviour
                                 script_centr.bitva_stamina[j] -= use_stamine_ult; 
                                 exit();
                                 sortirovka(script_centr.karts_bitva_v_slot[j]);
+                                return;
                             }
                             // Choosing the mish's own slot only closes the panel, with no cost.
                             if (script_centr.karts_bitva_v_slot[j] == script_centr.karts_bitva_v_slot[i])
                             {
                                 exit();
                                 sortirovka(script_centr.karts_bitva_v_slot[j]);
+                                return;
                             }
                         }
                     }

@@ -127,6 +127,7 @@ public class ra_sey : MonoBehaviour
     /// </summary>
     public void print_text_reakc(int number, int number_button_use = 0)
     {
+        if (number != reakc_number) { reakc_number_text = 0; }
         reakc_number = number;
         number_button = number_button_use;
         button_exit.SetActive(true);
@@ -257,6 +258,7 @@ public class ra_sey : MonoBehaviour
                         reakc_number = 0;
                         obuchenie_boi_end = false;
                         print_sujet(0, 0);
+                        return;
                     }
                 }
 
@@ -833,6 +835,7 @@ public class ra_sey : MonoBehaviour
 
                 if (sujet_number == 69)
                 {
+                    if (script_centr.bool_look_dawn_stol_sh) { script_centr.look_dawn_stol_sh(); }
                     script_centr.glav_pk.transform.position = script_centr.stol_vector[0];
                 }
                 if (sujet_number == 74)

@@ -127,6 +127,25 @@ public class BattleActionTests
     }
 
     [Fact]
+    public void the_mish_swaps_with_a_taken_slot_once()
+    {
+        // Seed 2: the opponent's bite kills the volk in slot 2, whose slot keeps its stamina.
+        var game = new Game(2).to_board().begin().battle().Do("centr smena_mesta_l");
+        centr c = game.centr;
+        GameObject mish = game.slot("mish", 0);
+        GameObject zaic = game.slot("zaic", 1);
+        game.slot("volk", 2);
+        game.slot("kapkan", 3);
+        game.Do("centr perehod_hod");
+        Assert.True(c.karts_bitva_v_slot[2] == null);
+
+        game.Do("#" + mish.id + " karts_slot_bitva", "centr ults", "centr ult_mish mish_slot_1");
+        Assert.True(c.karts_bitva_v_slot[0] == zaic);
+        Assert.True(c.karts_bitva_v_slot[1] == mish);
+        Assert.Equal(c.slot_bitva[1].transform.position.x, mish.transform.position.x, 3);
+    }
+
+    [Fact]
     public void volk_bites_for_one_more_rests_and_a_tired_card_does_nothing()
     {
         var game = ready(out GameObject volk, out GameObject zaic, out GameObject mish);

@@ -34,6 +34,11 @@ public class DialogTests
         Assert.True(sey.button_r.activeSelf && sey.button_l.activeSelf);
         Assert.Equal(sey.button_r_bd_text[53], sey.button_r_text.text);
         Assert.Equal(sey.button_l_bd_text[53], sey.button_l_text.text);
+
+        // The exit button closes 53 and its answers with it.
+        game.Do("centr exit_text", "centr exit_text");
+        Assert.False(sey.text_object.activeSelf);
+        Assert.False(sey.button_r.activeInHierarchy || sey.button_l.activeInHierarchy);
     }
 
     static Game to_53(Game game)
@@ -74,9 +79,14 @@ public class DialogTests
         GameObject card = piece.karts[2];
         game.Do("centr help_karts");
         Assert.Equal(57, game.sey.reakc_number);
-        game.close().Do("#" + card.id + " karts_slot_bitva");
+        // A click while 57 is still open: the hint types from its first letter.
+        game.Do("wait 80");
+        Assert.Equal(game.sey.reakc_text[57], game.sey.text.text);
+        game.Do("#" + card.id + " karts_slot_bitva", "wait 3");
         int[] hints = { 73, 70, 58, 67, 62 };
         Assert.Equal(hints[Array.IndexOf(new[] { "brevno", "kapkan", "mish", "volk", "zaic" }, card.name)], game.sey.reakc_number);
+        Assert.StartsWith(game.sey.text.text, game.sey.reakc_text[game.sey.reakc_number]);
+        Assert.InRange(game.sey.text.text.Length, 1, 2);
         Assert.False(game.centr.vibor_obuchenie);
 
         // At the battle table the hint comes instead of choosing the card, and the panel closes.
@@ -100,6 +110,7 @@ public class DialogTests
         var game = new Game().Do("play play_game", "wait 160");
         centr c = game.centr;
         ra_sey sey = game.sey;
+        float lamp = c.light_lampa.transform.localPosition.y;
         Assert.Equal(19, sey.sujet_number);
         game.close();
 
@@ -113,13 +124,15 @@ public class DialogTests
         game.fill_hands().Do("centr smena_mesta_r", "centr smena_mesta_r", "centr look_dawn_stol_sh");
         Assert.Equal(48, sey.sujet_number);
         Assert.True(c.pokaz_vozmojno[0].activeSelf);
-        game.close().Do("centr look_dawn_stol_sh");
+        game.close();
         Assert.False(c.pokaz_vozmojno[0].activeSelf);
 
+        // Placing and the bell from the top view; the tour at 69 leaves it.
         game.place(0);
         Assert.Equal(53, sey.sujet_number);
         game.close().begin().Do("centr hod");
         Assert.Equal(60, sey.sujet_number);
+        Assert.True(c.bool_look_dawn_stol_sh);
         for (int n = 60; n < 69; n++)
         {
             game.Do("centr exit_text", "centr exit_text");
@@ -128,6 +141,9 @@ public class DialogTests
         Assert.Equal(c.stol_vector[0], c.glav_pk.transform.position);
         game.close();
         Assert.Equal(c.stol_vector[2], c.glav_pk.transform.position);
+        Assert.False(c.bool_look_dawn_stol_sh);
+        Assert.True(c.button_r.activeSelf);
+        Assert.Equal(lamp, c.light_lampa.transform.localPosition.y, 3);
 
         game.battle();
         Assert.Equal(76, sey.sujet_number);
@@ -137,9 +153,12 @@ public class DialogTests
         Assert.Equal(84, sey.sujet_number);
         game.close().Do("centr button_aktiv");
         Assert.Equal(10, sey.reakc_number);
-        game.Do("centr exit_text", "centr exit_text", "centr exit_text", "centr exit_text");
+        game.Do("centr exit_text", "centr exit_text", "centr exit_text", "centr exit_text", "wait 3");
         Assert.True(sey.sujet);
         Assert.Equal(0, sey.sujet_number);
+        Assert.True(sey.text_object.activeSelf && sey.button_exit.activeSelf);
+        Assert.StartsWith(sey.text.text, sey.sujet_text[0]);
+        Assert.InRange(sey.text.text.Length, 1, 2);
         Assert.DoesNotContain("Exception", game.errors.ToString());
 
         // Leaving through Esc ends story mode: the plain start has no tutorial.

@@ -108,6 +108,9 @@ public class HandTests
         game.fill_hands().Do("centr smena_mesta_r");
         Assert.True(game.centr.sbor_start);
         Assert.True(game.centr.stol[1]);
+        Vector3 at = game.centr.fishka_aktive.transform.position;
+        game.Do("centr smena_mesta_l");
+        Assert.Equal(at, game.centr.fishka_aktive.transform.position);
         game.Do("centr smena_mesta_r");
         Assert.True(game.centr.stol[2]);
         Assert.Equal(game.centr.stol_vector[2], game.centr.glav_pk.transform.position);
