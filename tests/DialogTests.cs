@@ -84,7 +84,7 @@ public class DialogTests
         Assert.Equal(game.sey.reakc_text[57], game.sey.text.text);
         game.Do("#" + card.id + " karts_slot_bitva", "wait 3");
         int[] hints = { 73, 70, 58, 67, 62 };
-        Assert.Equal(hints[Array.IndexOf(new[] { "brevno", "kapkan", "mish", "volk", "zaic" }, card.name)], game.sey.reakc_number);
+        Assert.Equal(hints[Array.IndexOf(Game.kinds, card.name)], game.sey.reakc_number);
         Assert.StartsWith(game.sey.text.text, game.sey.reakc_text[game.sey.reakc_number]);
         Assert.InRange(game.sey.text.text.Length, 1, 2);
         Assert.False(game.centr.vibor_obuchenie);
@@ -101,7 +101,7 @@ public class DialogTests
         game.Do("#" + other.id + " karts_slot_bitva");
         Assert.True(c.kart_vibor_bitva == null);
         Assert.Equal(at, other.transform.position);
-        Assert.Equal(hints[Array.IndexOf(new[] { "brevno", "kapkan", "mish", "volk", "zaic" }, other.name)], game.sey.reakc_number);
+        Assert.Equal(hints[Array.IndexOf(Game.kinds, other.name)], game.sey.reakc_number);
     }
 
     [Fact]
@@ -133,11 +133,10 @@ public class DialogTests
         game.close().begin().Do("centr hod");
         Assert.Equal(60, sey.sujet_number);
         Assert.True(c.bool_look_dawn_stol_sh);
-        for (int n = 60; n < 69; n++)
+        for (int n = 60; n < 70; n++)
         {
             game.Do("centr exit_text", "centr exit_text");
         }
-        game.Do("centr exit_text", "centr exit_text");
         Assert.Equal(c.stol_vector[0], c.glav_pk.transform.position);
         game.close();
         Assert.Equal(c.stol_vector[2], c.glav_pk.transform.position);

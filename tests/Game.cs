@@ -8,6 +8,8 @@ using Xunit;
 
 public class Game
 {
+    // The card kinds, in the order of the deck's prefabs.
+    public static readonly string[] kinds = { "brevno", "kapkan", "mish", "volk", "zaic" };
     readonly StringWriter output = new StringWriter();
     readonly Player player;
     // Standard error: the engine prints scripts' exceptions there.

@@ -5,8 +5,6 @@ using Xunit;
 
 public class HandTests
 {
-    static readonly string[] kinds = { "brevno", "kapkan", "mish", "volk", "zaic" };
-
     static string label(GameObject card, string field)
     {
         foreach (Component c in card.GetComponents())
@@ -28,7 +26,7 @@ public class HandTests
 
         game.Do("wait 60", "centr kliK", "wait 1");
         GameObject card = deck.new_kart;
-        int kind = System.Array.IndexOf(kinds, card.name);
+        int kind = System.Array.IndexOf(Game.kinds, card.name);
         Assert.True(kind >= 0);
         Assert.Equal(game.centr.damag_karts_prifab[kind].ToString(), label(card, "Uronetext"));
         Assert.Equal(game.centr.hp_karts_prifab[kind].ToString(), label(card, "Xptext"));
