@@ -255,7 +255,7 @@ public class bitva : MonoBehaviour
                         if (ra == 2)
                         {
                             if (script_centr.ra_bitva_stamine[i] >= script_centr.ra_karts_bitva[i].GetComponent<volkpokaz>().stamine_use2)
-                            ra_atak_slot(script_centr.ra_karts_bitva[i], 4, script_centr.ra_karts_bitva[i].GetComponent<volkpokaz>().stamine_use1);
+                            ra_atak_slot(script_centr.ra_karts_bitva[i], 4, script_centr.ra_karts_bitva[i].GetComponent<volkpokaz>().stamine_use2);
                         }
                     }
                     Debug.Log(ra);
@@ -395,7 +395,7 @@ public class bitva : MonoBehaviour
                         // The ult stops four half-turns after it started, or as soon as stamina
                         // hits 0. Because stamina drops by 1 on each repeat, a card with 2 stamina
                         // gets at most two repeats.
-                        if(script_centr.hod_kol - ra_zaic[i] >= 4 || script_centr.ra_bitva_stamine[i] == 0)
+                        if(script_centr.hod_kol - ra_zaic[i] >= 4 || script_centr.ra_bitva_stamine[i] <= 0)
                         {
                             ra_zaic[i] = 0;
                         }
@@ -854,6 +854,8 @@ public class bitva : MonoBehaviour
                     if (script_centr.ra_karts_bitva[i] == null)
                     {
                         atak_int_sosed_slot = script_centr.bitva_damage[i]+1;
+                        // atak_slot charges use_stamine_atak, so it takes the ult's cost here.
+                        use_stamine_atak = use_stamine_ult;
                         atak_slot_aktiv();
                         return;
                     }
@@ -995,10 +997,10 @@ public class bitva : MonoBehaviour
             }
             else
             {
-                // For an empty hand position, every opponent battle card still present is
-                // destroyed here. The position takes the type of the last card matched, so later
-                // empty positions usually find none and stay at -1.
-                for (int j = 0; j < script_centr.ra_karts_bitva.Length; j++)
+                // An empty hand position takes the type of the first opponent battle card still
+                // present. Destroy waits for the end of the frame, so the slot is cleared now and
+                // the next empty position takes the next card.
+                for (int j = 0; j < script_centr.ra_karts_bitva.Length && peremen[i] == -1; j++)
                 {
                     if (script_centr.ra_karts_bitva[j])
                     {
@@ -1027,6 +1029,7 @@ public class bitva : MonoBehaviour
                             peremen[i] = 4;
                             Destroy(script_centr.ra_karts_bitva[j]);
                         }
+                        script_centr.ra_karts_bitva[j] = null;
                     }
                 }
             }

@@ -68,10 +68,10 @@ public class brevnopokaz : MonoBehaviour
             script_fishka = script_centr.fishka_aktive.GetComponent<fishka>();
             for (int i = 0; i < 8; i++)
             {
-                if (script_fishka.karts[i] == this.gameObject)// проверка чей ход
+                if (script_fishka.karts[i] == this.gameObject && this.gameObject.transform.position == position_aktiv_smot_b)// проверка чей ход
                 {
-                    // Restores the stored pre-hover position rather than subtracting 1.7, so it
-                    // does not matter what moved the card in between.
+                    // Restores the stored pre-hover position, but only while the card still
+                    // stands where the hover lifted it; a card never lifted stays put.
                     this.gameObject.transform.position = position_aktiv_smot_a;
                 }
             }

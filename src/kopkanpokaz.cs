@@ -65,7 +65,7 @@ public class kopkanpokaz : MonoBehaviour
             script_fishka = script_centr.fishka_aktive.GetComponent<fishka>();
             for(int i = 0; i < 8; i++)
             {    
-                if(script_fishka.karts[i] == gameObject)
+                if(script_fishka.karts[i] == gameObject && gameObject.transform.position == position_aktiv_smot_b)
                 {
                     gameObject.transform.position = position_aktiv_smot_a;
                 }
@@ -120,7 +120,8 @@ public class kopkanpokaz : MonoBehaviour
     public void FixedUpdate()
     {
         // A dead card charges its atak to the other side's health in the same slot, re-sorts the
-        // opponent's card, then destroys itself.
+        // opponent's card, then destroys itself. Destroy waits for the end of the frame, so the
+        // slot is cleared now and a second fixed step in that frame charges nothing more.
         if (mu_hp <= 0)
         {
             for (int i = 0; i < script_centr.karts_bitva_v_slot.Length; i++)
@@ -130,12 +131,14 @@ public class kopkanpokaz : MonoBehaviour
                     script_centr.ra_bitva_hp[i] -= atak;
                     script_centr.script_bitva.sortirovka(script_centr.ra_karts_bitva[i]);
                     Destroy(gameObject);
+                    script_centr.karts_bitva_v_slot[i] = null;
                 }
                 if (script_centr.ra_karts_bitva[i] == gameObject)
                 {
                     script_centr.bitva_hp[i] -= atak;
                     script_centr.script_bitva.sortirovka(script_centr.karts_bitva_v_slot[i]);
                     Destroy(gameObject);
+                    script_centr.ra_karts_bitva[i] = null;
                 }
             }
         }

@@ -67,7 +67,7 @@ public class mishpokaz : MonoBehaviour
             script_fishka = script_centr.fishka_aktive.GetComponent<fishka>();
             for(int i = 0; i < 8; i++)
             {    
-                if(script_fishka.karts[i] == gameObject)
+                if(script_fishka.karts[i] == gameObject && gameObject.transform.position == position_aktiv_smot_b)
                 {
                     gameObject.transform.position = position_aktiv_smot_a;
                 }

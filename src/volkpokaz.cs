@@ -137,7 +137,7 @@ public class volkpokaz : MonoBehaviour
             script_fishka = script_centr.fishka_aktive.GetComponent<fishka>();
             for (int n = 0; n < 8; n++)
             {
-                if (script_fishka.karts[n] == this.gameObject)
+                if (script_fishka.karts[n] == this.gameObject && this.gameObject.transform.position == position_aktiv_smot_b)
                 {
                     this.gameObject.transform.position = position_aktiv_smot_a;
                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -146,6 +147,20 @@ public class BattleActionTests
     }
 
     [Fact]
+    public void the_opponent_volk_pays_for_its_heavy_bite_across_lanes()
+    {
+        // Seed 2: the opponent's volk in slot 2 faces an empty lane and bites the mish for 4.
+        var game = new Game(2).to_board().begin().battle().Do("centr smena_mesta_l");
+        centr c = game.centr;
+        game.slot("mish", 3);
+        int hp = c.bitva_hp[3];
+        game.Do("centr perehod_hod");
+        Assert.Equal("volk", c.ra_karts_bitva[2].name);
+        Assert.Equal(hp - 4, c.bitva_hp[3]);
+        Assert.Equal(3 - 2, c.ra_bitva_stamine[2]);
+    }
+
+    [Fact]
     public void volk_bites_for_one_more_rests_and_a_tired_card_does_nothing()
     {
         var game = ready(out GameObject volk, out GameObject zaic, out GameObject mish);
@@ -173,18 +188,20 @@ public class BattleActionTests
         Assert.Equal(c.slot_bitva[1].transform.position.y + 2.2f, zaic.transform.position.y, 3);
     }
 
-    [Fact]
-    public void an_empty_lane_lets_the_attack_choose_its_slot()
+    [Theory]
+    [InlineData("atak", 0, 1)]
+    [InlineData("ults", 1, 2)]
+    public void an_empty_lane_lets_the_attack_choose_its_slot(string action, int more, int cost)
     {
         var game = ready(out GameObject volk, out GameObject zaic, out GameObject mish);
         centr c = game.centr;
         UnityEngine.Object.Destroy(c.ra_karts_bitva[0]);
         int ra_hp = c.ra_bitva_hp[3], stamina = c.bitva_stamina[0];
-        game.Do("wait 1", "#" + volk.id + " karts_slot_bitva", "centr atak");
+        game.Do("wait 1", "#" + volk.id + " karts_slot_bitva", "centr " + action);
         Assert.All(c.script_bitva.buttons_slot, s => Assert.True(s.activeSelf));
         game.Do("centr atak_slot atak_slot_3");
-        Assert.Equal(ra_hp - c.bitva_damage[0], c.ra_bitva_hp[3]);
-        Assert.Equal(stamina - 1, c.bitva_stamina[0]);
+        Assert.Equal(ra_hp - c.bitva_damage[0] - more, c.ra_bitva_hp[3]);
+        Assert.Equal(stamina - cost, c.bitva_stamina[0]);
         Assert.All(c.script_bitva.buttons_slot, s => Assert.False(s.activeSelf));
     }
 
@@ -203,6 +220,8 @@ public class BattleActionTests
         c.bitva_hp[1] = 0;
         c.script_bitva.sortirovka(kapkan);
         c.script_bitva.sortirovka(zaic);
+        // Two fixed steps in one frame: the first as Unity would run it, then the frame's last.
+        kapkan.GetComponent<kopkanpokaz>().FixedUpdate();
         game.Do("wait 1");
         Assert.True(c.karts_bitva_v_slot[0] == null);
         Assert.True(c.karts_bitva_v_slot[1] == null);
@@ -213,6 +232,11 @@ public class BattleActionTests
 
 public class BattleEndTests
 {
+    static string names(params GameObject[][] rows)
+    {
+        return string.Join(",", rows.SelectMany(r => r).Where(k => k != null).Select(k => k.name).OrderBy(n => n));
+    }
+
     [Fact]
     public void the_opponent_out_of_cards_loses_its_piece()
     {
@@ -240,7 +264,10 @@ public class BattleEndTests
         centr c = game.centr;
         Assert.Equal(22, game.sey.reakc_number);
         GameObject piece = c.fishka_aktive, ra = c.ra_fishka_aktiv;
+        // The opponent's hand and battle cards all go back to its hand, each once.
+        string ra_cards = names(c.script_ra_fishka_aktiv.karts, c.ra_karts_bitva);
         game.close().Do("wait 1");
+        Assert.Equal(ra_cards, names(ra.GetComponent<ra_fishka>().karts));
         Assert.True(piece == null);
         Assert.True(ra != null);
         Assert.False(c.bitva);
