@@ -245,6 +245,7 @@ public class ra_sey : MonoBehaviour
                 // The letter counter is reset before any follow-up text is printed, so the next
                 // text starts typing from its first letter.
                 reakc_number_text = 0;
+                int number = reakc_number;
                 text.text = "";
 
                 // Reaction 11 hands over to the first story text only once. obuchenie_boi_end is
@@ -363,8 +364,8 @@ public class ra_sey : MonoBehaviour
                         }
 
                         // Each empty hand slot of the ra piece is refilled from the ra battle
-                        // cards. The inner loop keeps going after a match, so later battle cards
-                        // can replace the one just placed in the same slot.
+                        // cards. The inner loop stops at the first match, so each slot takes one
+                        // card and the next card goes to the next empty slot.
                         for (int i = 0; i < script_centr.script_ra_fishka_aktiv.karts.Length; i++)
                         {
                             if (script_centr.script_ra_fishka_aktiv.karts[i] == null) 
@@ -385,6 +386,7 @@ public class ra_sey : MonoBehaviour
                                         script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition = new Vector3(-21 + 2.8f * i, 2.5f, 12.5f);
                                         script_centr.script_ra_fishka_aktiv.karts[i].transform.rotation = Quaternion.Euler(85, 0, 0);
                                         script_centr.script_ra_fishka_aktiv.GetComponent<ra_fishka>().karts[i].transform.localPosition = new Vector3(script_centr.script_ra_fishka_aktiv.GetComponent<ra_fishka>().karts[i].transform.localPosition.x + script_centr.script_ra_fishka_aktiv.GetComponent<ra_fishka>().karts.Length * 2.8f / 2f, script_centr.script_ra_fishka_aktiv.GetComponent<ra_fishka>().karts[i].transform.localPosition.y, script_centr.script_ra_fishka_aktiv.GetComponent<ra_fishka>().karts[i].transform.localPosition.z);
+                                        break;
                                     }
                                 }
                             }
@@ -397,9 +399,10 @@ public class ra_sey : MonoBehaviour
 
                         script_centr.smena_mesta_r();
 
-                        // The ra piece is destroyed at the end of this frame, so the win checks
-                        // below still find it in ra_fishks during this call.
+                        // The ra piece is destroyed at the end of this frame, so it leaves
+                        // ra_fishks now and the win checks below no longer count it.
                         Destroy(script_centr.ra_fishka_aktiv);
+                        script_centr.ra_fishks[System.Array.IndexOf(script_centr.ra_fishks, script_centr.ra_fishka_aktiv)] = null;
 
                         // проверка на смерть всех рыбешек рая
                         bool one = false;
@@ -460,7 +463,7 @@ public class ra_sey : MonoBehaviour
 
                         for (int i = 0; i < script_centr.fishks.Length; i++)
                         {
-                            // one_1 is true only if some enemy piece is left. The last non-null
+                            // one_1 is true only if some player piece is left. The last non-null
                             // piece in the array becomes the active one.
                             if (script_centr.fishks[i] && one_1)
                             {
@@ -522,6 +525,8 @@ public class ra_sey : MonoBehaviour
 
                         Destroy(script_centr.fishka_aktive);
                         Destroy(script_centr.ra_fishka_aktiv);
+                        script_centr.fishks[System.Array.IndexOf(script_centr.fishks, script_centr.fishka_aktive)] = null;
+                        script_centr.ra_fishks[System.Array.IndexOf(script_centr.ra_fishks, script_centr.ra_fishka_aktiv)] = null;
 
                         // проверка на смерть всех рыбешек рая
                         bool one = false;
@@ -629,6 +634,7 @@ public class ra_sey : MonoBehaviour
                         script_centr.smena_mesta_r();
 
                         Destroy(script_centr.fishka_aktive);
+                        script_centr.fishks[System.Array.IndexOf(script_centr.fishks, script_centr.fishka_aktive)] = null;
 
                         // проверка на смерть всех рыбешек рая
                         bool one = false;
@@ -761,6 +767,11 @@ public class ra_sey : MonoBehaviour
                         }
                     }
 
+                    // An end text printed above (26, 34, 40) stays on screen to be read.
+                    if (reakc_number != number)
+                    {
+                        return;
+                    }
                     // The have_next tables decide whether closing goes on to text n+1. When it has
                     // buttons, the button row index is the same number as the text.
                     if (have_next_text[reakc_number])

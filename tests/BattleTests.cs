@@ -299,6 +299,47 @@ public class BattleEndTests
     }
 
     [Theory]
+    [InlineData(2, true, false, 26)]
+    [InlineData(5, false, true, 34)]
+    [InlineData(2, true, true, 40)]
+    public void a_battle_that_takes_the_last_piece_ends_the_game(int seed, bool ra_last, bool pk_last, int text)
+    {
+        var game = new Game(seed).to_board().begin().battle();
+        centr c = game.centr;
+        foreach (GameObject g in ra_last ? c.ra_fishks : new GameObject[0])
+        {
+            if (g != c.ra_fishka_aktiv)
+            {
+                UnityEngine.Object.Destroy(g);
+            }
+        }
+        foreach (GameObject g in pk_last ? c.fishks : new GameObject[0])
+        {
+            if (g != c.fishka_aktive)
+            {
+                UnityEngine.Object.Destroy(g);
+            }
+        }
+        game.Do("wait 1").fight();
+        if (ra_last && pk_last)
+        {
+            Array.ForEach(c.script_fishka.karts, UnityEngine.Object.Destroy);
+            Array.ForEach(c.karts_bitva_v_slot, UnityEngine.Object.Destroy);
+            game.Do("wait 1", "centr perehod_hod");
+        }
+
+        // The battle's texts, then the end text stays on screen until it is closed.
+        for (int i = 0; i < 6 && game.sey.reakc_number > 0 && game.sey.reakc_number < 26; i++)
+        {
+            game.Do("centr exit_text", "centr exit_text");
+        }
+        Assert.Equal(text, game.sey.reakc_number);
+        Assert.True(game.sey.text_object.activeSelf);
+        game.close();
+        Assert.Equal("menu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+    }
+
+    [Theory]
     [InlineData(true, false, 26)]
     [InlineData(false, true, 34)]
     [InlineData(true, true, 40)]
