@@ -562,13 +562,13 @@ public class centr : MonoBehaviour
             if (script_ra_fishka_aktiv.karts[i] != null)
             {
                 // Packs the opponent's cards without gaps. Later indices keep whatever entries
-                // they had before.
+                // they had before, so only the first kol_karts are laid out below.
                 ra_karts_bitva_inventar[kol_karts] = script_ra_fishka_aktiv.karts[i];//распологаем по порядку как у ра
                 kol_karts += 1;
             }
         }
         //свойства
-        for (int i = 0; i < script_ra_fishka_aktiv.karts.Length; i++)
+        for (int i = 0; i < kol_karts; i++)
         {
             if (ra_karts_bitva_inventar[i] != null)
             {
@@ -576,7 +576,7 @@ public class centr : MonoBehaviour
                 ra_karts_bitva_inventar[i].transform.position = new Vector3((-1.05f + 2.8f * i), 2.5f, 9.5f);// Ставим в первую позицию на поле боя (iя позиция)!
             }
         }
-        for (int i = 0; i < script_ra_fishka_aktiv.karts.Length; i++)// ставим в центр всех в зависимости что "есть"
+        for (int i = 0; i < kol_karts; i++)// ставим в центр всех в зависимости что "есть"
         {
             if (ra_karts_bitva_inventar[i] != null)
             {
@@ -726,7 +726,7 @@ public class centr : MonoBehaviour
                     if (fishks[i])
                     {
                         script_sh.fishks[i].GetComponent<fishka>().u_buton_vibor_fishks.SetActive(true);
-                        script_sh.fishks[i].GetComponent<fishka>().buton_vibor_fishks.SetActive(false);
+                        script_sh.fishks[i].GetComponent<fishka>().buton_vibor_fishks.SetActive(true);
                     }
                 }
                 bool_look_dawn_stol_sh = false;
@@ -744,15 +744,16 @@ public class centr : MonoBehaviour
                 light_lampa.transform.localPosition = new Vector3(light_lampa.transform.localPosition.x, (light_lampa.transform.localPosition.y) + 7.2f, light_lampa.transform.localPosition.z);
             }
 
-            // The tutorial hint is shown once. Its flag clears on the first pass through the loop.
+            // The tutorial hint is shown once. Its flag clears on the first pass through the loop,
+            // and its text starts once, after the loop.
             if(script_ra_sey.obuchenie_verh == true)
             {
                 for (int i = 0; i < pokaz_vozmojno.Length; i ++)
                 {
                     pokaz_vozmojno[i].SetActive(true);
                     script_ra_sey.obuchenie_verh = false;
-                    script_ra_sey.print_sujet(48, 0);
                 }
+                script_ra_sey.print_sujet(48, 0);
             }
 
         }

@@ -311,10 +311,9 @@ public class shahmots_stol : MonoBehaviour
             {
                 for (int i = 0; i < ra_fishks_position_z.Length; i++)
                 {
-                    // The nested loops compare every x entry with every z entry. A square is
-                    // rejected when its column matches any opponent's x and its row matches any
-                    // opponent's z, even if those come from different pieces.
-                    if (ra_fishks_position_x[s] == random_x && ra_fishks_position_z[i] == random_z) 
+                    // A square is rejected when an opponent piece stands on it; x and z come
+                    // from the same piece's entry.
+                    if (ra_fishks_position_x[s] == random_x && ra_fishks_position_z[s] == random_z) 
                     {
                         pos_x = true;
                     }
@@ -324,7 +323,7 @@ public class shahmots_stol : MonoBehaviour
             {
                 for (int i = 0; i < blok_1x1_position_z.Length; i++)
                 {
-                    if (blok_1x1_position_x[s] == random_x && blok_1x1_position_z[i] == random_z)
+                    if (blok_1x1_position_x[s] == random_x && blok_1x1_position_z[s] == random_z)
                     {
                         pos_l = true;
                     }
@@ -527,17 +526,19 @@ public class shahmots_stol : MonoBehaviour
                     }
 
                     // step counts the open orthogonal directions (below, above, right, left). The
-                    // draw is compared with fixed branch numbers: 0 extends down, 1 right, 2 up, 3
-                    // left. A branch runs only when its flag is set and the draw equals its
-                    // number. Range with int bounds excludes the upper value, so the draw lies in
-                    // 0..step−2.
+                    // branch numbers are fixed: 0 extends down, 1 right, 2 up, 3 left. The draw
+                    // picks one of the step open directions: it lies in 0..step−1 and steps past
+                    // each closed branch number below it, so it lands on an open branch.
                     int step = 0;
                     if (generated_s) { step += 1; }
                     if (generated_v_o) { step += 1; }
                     if (generated_v_s) { step += 1; }
                     if (generated_n_s) { step += 1; }
 
-                    int step_generated = UnityEngine.Random.Range(0, step - 1);
+                    int step_generated = UnityEngine.Random.Range(0, step);
+                    if (!generated_s) { step_generated++; }
+                    if (!generated_v_s && step_generated >= 1) { step_generated++; }
+                    if (!generated_v_o && step_generated >= 2) { step_generated++; }
 
                     if (generated_s && step_generated == 0)
                     {
@@ -1232,6 +1233,8 @@ public class shahmots_stol : MonoBehaviour
                 }
             }
         }
+        // With every candidate closed, the piece stays where it is.
+        if (clo == 999) { return; }
         // If the chosen square holds a player piece, the opponent attacks instead of moving. atak
         // and zashita are set opposite to the player-initiated case in fishka_hod.
         for(int i = 0; i < fishks.Length; i++)

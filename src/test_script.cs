@@ -10,10 +10,10 @@ public class test_script : MonoBehaviour
     }
 
 
-    public void FixedUpdate()
+    public void Update()
     {
-        // Debug key: F7 makes the opponent piece move with the inspector value r; GetKeyDown
-        // inside FixedUpdate can miss presses that fall between physics steps.
+        // Debug key: F7 makes the opponent piece move with the inspector value r; GetKeyDown is
+        // read once a frame, so no press falls between physics steps.
         if (Input.GetKeyDown(KeyCode.F7))
         {
             script_centr.script_sh.ra_fishk_hod(r);

@@ -130,8 +130,8 @@ public class BattleActionTests
     [Fact]
     public void the_mish_swaps_with_a_taken_slot_once()
     {
-        // Seed 2: the opponent's bite kills the volk in slot 2, whose slot keeps its stamina.
-        var game = new Game(2).to_board().begin().battle().Do("centr smena_mesta_l");
+        // Seed 61: the opponent's bite kills the volk in slot 2, whose slot keeps its stamina.
+        var game = new Game(61).to_board().begin().battle().Do("centr smena_mesta_l");
         centr c = game.centr;
         GameObject mish = game.slot("mish", 0);
         GameObject zaic = game.slot("zaic", 1);
@@ -149,15 +149,15 @@ public class BattleActionTests
     [Fact]
     public void the_opponent_volk_pays_for_its_heavy_bite_across_lanes()
     {
-        // Seed 2: the opponent's volk in slot 2 faces an empty lane and bites the mish for 4.
-        var game = new Game(2).to_board().begin().battle().Do("centr smena_mesta_l");
+        // Seed 12: the opponent's volk in slot 1 faces an empty lane and bites the mish for 4.
+        var game = new Game(12).to_board().begin().battle().Do("centr smena_mesta_l");
         centr c = game.centr;
-        game.slot("mish", 3);
-        int hp = c.bitva_hp[3];
+        game.slot("mish", 2);
+        int hp = c.bitva_hp[2];
         game.Do("centr perehod_hod");
-        Assert.Equal("volk", c.ra_karts_bitva[2].name);
-        Assert.Equal(hp - 4, c.bitva_hp[3]);
-        Assert.Equal(3 - 2, c.ra_bitva_stamine[2]);
+        Assert.Equal("volk", c.ra_karts_bitva[1].name);
+        Assert.Equal(hp - 4, c.bitva_hp[2]);
+        Assert.Equal(3 - 2, c.ra_bitva_stamine[1]);
     }
 
     [Fact]
@@ -240,7 +240,7 @@ public class BattleEndTests
     [Fact]
     public void the_opponent_out_of_cards_loses_its_piece()
     {
-        var game = new Game(2).to_board().begin().battle().fight();
+        var game = new Game(1).to_board().begin().battle().fight();
         centr c = game.centr;
         Assert.Equal(12, game.sey.reakc_number);
         GameObject ra = c.ra_fishka_aktiv;
@@ -279,7 +279,7 @@ public class BattleEndTests
     [Fact]
     public void both_out_of_cards_lose_both_pieces()
     {
-        var game = new Game(2).to_board().begin().battle().fight();
+        var game = new Game(1).to_board().begin().battle().fight();
         centr c = game.centr;
         GameObject piece = c.fishka_aktive, ra = c.ra_fishka_aktiv;
         foreach (GameObject k in c.script_fishka.karts)
@@ -299,9 +299,9 @@ public class BattleEndTests
     }
 
     [Theory]
-    [InlineData(2, true, false, 26)]
+    [InlineData(1, true, false, 26)]
     [InlineData(5, false, true, 34)]
-    [InlineData(2, true, true, 40)]
+    [InlineData(1, true, true, 40)]
     public void a_battle_that_takes_the_last_piece_ends_the_game(int seed, bool ra_last, bool pk_last, int text)
     {
         var game = new Game(seed).to_board().begin().battle();

@@ -167,13 +167,19 @@ public class BoardTests
     }
 
     [Fact]
-    public void f7_steps_opponent_piece_r()
+    public void f7_steps_opponent_piece_r_unless_it_is_boxed_in()
     {
         var game = new Game().to_board().begin();
         shahmots_stol sh = game.centr.script_sh;
         int x = sh.ra_fishks_position_x[0], z = sh.ra_fishks_position_z[0];
         game.Do("key F7");
         Assert.NotEqual(x * 8 + z, sh.ra_fishks_position_x[0] * 8 + sh.ra_fishks_position_z[0]);
+
+        // In the corner (7, 0) with its own pieces on the three squares beside it, it stays.
+        sh.ra_fishks_position_x = new[] { 7, 6, 6, 7, 3 };
+        sh.ra_fishks_position_z = new[] { 0, 0, 1, 1, 0 };
+        game.Do("key F7");
+        Assert.Equal(new[] { 7, 0 }, new[] { sh.ra_fishks_position_x[0], sh.ra_fishks_position_z[0] });
     }
 
     [Fact]

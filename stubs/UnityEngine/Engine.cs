@@ -86,7 +86,7 @@ namespace UnityEngine
         }
     }
 
-    // Host side: one fixed step of the engine's loop.
+    // Host side: one frame of the engine's loop: one fixed step, then Update.
     public static class Engine
     {
         public static void Step()
@@ -115,6 +115,13 @@ namespace UnityEngine
                 if (b.started && b && b.gameObject.activeInHierarchy)
                 {
                     call(b, "FixedUpdate");
+                }
+            }
+            foreach (MonoBehaviour b in behaviours)
+            {
+                if (b.started && b && b.gameObject.activeInHierarchy)
+                {
+                    call(b, "Update");
                 }
             }
             Input.down.Clear();
