@@ -153,7 +153,8 @@ public class centr : MonoBehaviour
         {
             for (int i = 0; i < fishks.Length; i++)
             {
-                if (fishks[i] != fishka_aktive)
+                // A piece lost in battle has left fishks and has no cards to hide.
+                if (fishks[i] && fishks[i] != fishka_aktive)
                 {
                     script_fishka = fishks[i].GetComponent<fishka>();
                     for (int y = 0; y < 8; y++)

@@ -273,6 +273,11 @@ public class BattleEndTests
         Assert.False(c.bitva);
         Assert.True(c.stol[1]);
         Assert.True(c.fishka_aktive != null);
+
+        // A swap at the hand table still shows the new active piece's hand.
+        GameObject other = Array.Find(c.fishks, f => f != null && f != c.fishka_aktive);
+        game.Do(other.name + " smena_fishks");
+        Assert.All(other.GetComponent<fishka>().karts, k => Assert.True(k.activeSelf));
         Assert.DoesNotContain("Exception", game.errors.ToString());
     }
 
