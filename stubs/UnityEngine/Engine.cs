@@ -110,18 +110,14 @@ namespace UnityEngine
                     call(b, "Start");
                 }
             }
-            foreach (MonoBehaviour b in behaviours)
+            foreach (string message in new[] { "FixedUpdate", "Update" })
             {
-                if (b.started && b && b.gameObject.activeInHierarchy)
+                foreach (MonoBehaviour b in behaviours)
                 {
-                    call(b, "FixedUpdate");
-                }
-            }
-            foreach (MonoBehaviour b in behaviours)
-            {
-                if (b.started && b && b.gameObject.activeInHierarchy)
-                {
-                    call(b, "Update");
+                    if (b.started && b && b.gameObject.activeInHierarchy)
+                    {
+                        call(b, message);
+                    }
                 }
             }
             Input.down.Clear();
