@@ -176,18 +176,18 @@ public class shahmots_stol : MonoBehaviour
                 {
                     if (script_centr.vibor_fisks_sh == fishks[i])
                     {
-                        bool ppos_f = false;
+                        bool zanyato = false;
                         for (int s = 0; s < fishks_position_x.Length; s++)
                         {
                             // A square already holding a player piece or a block in that row
                             // rejects the placement, and the selection stays set.
-                            if (fishks_position_z[s] == 7 && fishks_position_x[s] == position_name) { ppos_f = true; }
+                            if (fishks_position_z[s] == 7 && fishks_position_x[s] == position_name) { zanyato = true; }
                         }
                         for (int s = 0; s < blok_1x1_position_x.Length; s++)
                         {
-                            if (blok_1x1_position_z[s] == 7 && blok_1x1_position_x[s] == position_name) { ppos_f = true; }
+                            if (blok_1x1_position_z[s] == 7 && blok_1x1_position_x[s] == position_name) { zanyato = true; }
                         }
-                        if (!ppos_f)
+                        if (!zanyato)
                         {
                             fishks_position_z[i] = 7;
                             fishks_position_x[i] = position_name;
@@ -227,16 +227,16 @@ public class shahmots_stol : MonoBehaviour
                 {
                     if (script_centr.vibor_fisks_sh == fishks[i])
                     {
-                        bool ppos_f = false;
+                        bool zanyato = false;
                         for (int s = 0; s < fishks_position_x.Length; s++)
                         {
-                            if(fishks_position_z[s] == 6 && fishks_position_x[s] == position_name) { ppos_f = true; }
+                            if(fishks_position_z[s] == 6 && fishks_position_x[s] == position_name) { zanyato = true; }
                         }
                         for (int s = 0; s < blok_1x1_position_x.Length; s++)
                         {
-                            if (blok_1x1_position_z[s] == 6 && blok_1x1_position_x[s] == position_name) { ppos_f = true; Debug.Log(s); }
+                            if (blok_1x1_position_z[s] == 6 && blok_1x1_position_x[s] == position_name) { zanyato = true; Debug.Log(s); }
                         }
-                        if (!ppos_f)
+                        if (!zanyato)
                         {
                             fishks_position_z[i] = 6;
                             fishks_position_x[i] = position_name;
@@ -300,12 +300,12 @@ public class shahmots_stol : MonoBehaviour
             random_x = UnityEngine.Random.Range(0, 7);
             random_z = UnityEngine.Random.Range(0, 7);
 
-            bool pos_x = false;
-            bool pos_l = false;
+            bool zanyato = false;
+            bool zanyato_blokom = false;
             // Both base corners, (0,0) and (7,7), are excluded.
             if (random_x == 0 && random_z == 0 || random_x == 7 && random_z == 7) 
             {
-                pos_x = true;
+                zanyato = true;
             }
             for (int s = 0; s < ra_fishks_position_x.Length; s++)
             {
@@ -315,7 +315,7 @@ public class shahmots_stol : MonoBehaviour
                     // from the same piece's entry.
                     if (ra_fishks_position_x[s] == random_x && ra_fishks_position_z[s] == random_z) 
                     {
-                        pos_x = true;
+                        zanyato = true;
                     }
                 }
             }
@@ -325,11 +325,11 @@ public class shahmots_stol : MonoBehaviour
                 {
                     if (blok_1x1_position_x[s] == random_x && blok_1x1_position_z[s] == random_z)
                     {
-                        pos_l = true;
+                        zanyato_blokom = true;
                     }
                 }
             }
-            if (!pos_x && !pos_l)
+            if (!zanyato && !zanyato_blokom)
             {
                 prov = false;
                 bool generated_s = true;
@@ -545,7 +545,7 @@ public class shahmots_stol : MonoBehaviour
                         // A chain adds 1 to 3 more blocks in one line, since the upper bound 4 is
                         // exclusive.
                         int kol = UnityEngine.Random.Range(1, 4);
-                        bool noo = true;
+                        bool dalshe = true;
                         for (int i = 0; i < kol; i++)
                         {
                             // random_x and random_z are overwritten after each placed block, so
@@ -553,39 +553,39 @@ public class shahmots_stol : MonoBehaviour
                             int x = random_x;
                             int z = random_z - 1;
 
-                            if (noo)
+                            if (dalshe)
                             {
-                                bool gg = true;
+                                bool svobodno_s = true;
                                 if(z != 0)
                                 {
                                     for (int s = 0; s < blok_1x1_kol; s++)
                                     {
                                         if (blok_1x1_position_x[s] == x && blok_1x1_position_z[s] == z - 1)
                                         {
-                                            gg = false;
+                                            svobodno_s = false;
                                         }
                                     }
                                 }
-                                bool ggg = true;
+                                bool svobodno_v_s = true;
                                 if(x != 7)
                                 {
                                     for (int s = 0; s < blok_1x1_kol; s++)
                                     {
                                         if (blok_1x1_position_x[s] == x + 1 && blok_1x1_position_z[s] == z)
                                         {
-                                            ggg = false;
+                                            svobodno_v_s = false;
                                         }
                                     }
                                 }
-                                bool h = true;
-                                bool hh = true;
+                                bool svobodno_v_o = true;
+                                bool svobodno_n_s = true;
                                 if(x != 0)
                                 {
                                     for (int s = 0; s < blok_1x1_kol; s++)
                                     {
                                         if (blok_1x1_position_x[s] == x - 1 && blok_1x1_position_z[s] == z)
                                         {
-                                            hh = false;
+                                            svobodno_n_s = false;
                                         }
                                     }
                                 }
@@ -593,7 +593,7 @@ public class shahmots_stol : MonoBehaviour
                                 // A chain block is placed only if none of the checked neighbours
                                 // already holds a block, which keeps chain blocks from touching
                                 // other blocks sideways.
-                                if (gg && ggg && h && hh)
+                                if (svobodno_s && svobodno_v_s && svobodno_v_o && svobodno_n_s)
                                 {
                                     if (x >= 0 && z >= 0 && x <= 7 && z <= 7)
                                     {
@@ -612,26 +612,26 @@ public class shahmots_stol : MonoBehaviour
                                             blok_1x1[blok_1x1_kol].transform.position = new Vector3(stol_position_x[x], 0.755f, stol_position_z[z]);
                                             blok_1x1_kol++;
 
-                                            // noo goes false once an opponent piece sits on the
+                                            // dalshe goes false once an opponent piece sits on the
                                             // far side of the newest block or the chain hits the
                                             // board edge, so later iterations place nothing.
                                             for (int r = 0; r < ra_fishks_position_x.Length; r++)
                                             {
                                                 if (x != 0 && z != 0 && ra_fishks_position_x[r] == x - 1 && ra_fishks_position_z[r] == z - 1) 
                                                 {
-                                                    noo = false;
+                                                    dalshe = false;
                                                 }
                                                 if (z != 0 && ra_fishks_position_x[r] == x && ra_fishks_position_z[r] == z - 1)
                                                 {
-                                                    noo = false;
+                                                    dalshe = false;
                                                 }
                                                 if (x != 7 && z != 0 && ra_fishks_position_x[r] == x + 1 && ra_fishks_position_z[r] == z - 1)
                                                 {
-                                                    noo = false;
+                                                    dalshe = false;
                                                 }
                                                 if(z == 7) 
                                                 { 
-                                                    noo = false; 
+                                                    dalshe = false; 
                                                 }
                                             }
                                         }
@@ -644,48 +644,48 @@ public class shahmots_stol : MonoBehaviour
                     {
 
                         int kol = UnityEngine.Random.Range(1, 4);
-                        bool noo = true;
+                        bool dalshe = true;
                         for (int i = 0; i < kol; i++)
                         {
-                            if (noo)
+                            if (dalshe)
                             {
                                 int x = random_x + 1;
                                 int z = random_z;
 
-                                bool gg = true;
+                                bool svobodno_s = true;
                                 if(z != 0)
                                 {
                                     for (int s = 0; s < blok_1x1_kol; s++)
                                     {
                                         if (blok_1x1_position_x[s] == x && blok_1x1_position_z[s] == z - 1)
                                         {
-                                            gg = false;
+                                            svobodno_s = false;
                                         }
                                     }
                                 }
-                                bool ggg = true;
+                                bool svobodno_v_s = true;
                                 if(x != 7)
                                 {
                                     for (int s = 0; s < blok_1x1_kol; s++)
                                     {
                                         if (blok_1x1_position_x[s] == x + 1 && blok_1x1_position_z[s] == z)
                                         {
-                                            ggg = false;
+                                            svobodno_v_s = false;
                                         }
                                     }
                                 }
-                                bool h = true;
+                                bool svobodno_v_o = true;
                                 if(x != 0)
                                 {
                                     for (int s = 0; s < blok_1x1_kol; s++)
                                     {
                                         if (blok_1x1_position_x[s] == x && blok_1x1_position_z[s] == z + 1)
                                         {
-                                            h = false;
+                                            svobodno_v_o = false;
                                         }
                                     }
                                 }
-                                if (gg && ggg && h)
+                                if (svobodno_s && svobodno_v_s && svobodno_v_o)
                                 {
                                     if (x >= 0 && z >= 0 && x <= 7 && z <= 7)
                                     {
@@ -708,19 +708,19 @@ public class shahmots_stol : MonoBehaviour
                                             {
                                                 if (x != 7 && z != 0 && ra_fishks_position_x[r] == x + 1 && ra_fishks_position_z[r] == z - 1)
                                                 {
-                                                    noo = false;
+                                                    dalshe = false;
                                                 }
                                                 if (x != 7 && ra_fishks_position_x[r] == x + 1 && ra_fishks_position_z[r] == z)
                                                 {
-                                                    noo = false;
+                                                    dalshe = false;
                                                 }
                                                 if (x != 7 && z != 7 && ra_fishks_position_x[r] == x + 1 && ra_fishks_position_z[r] == z + 1)
                                                 {
-                                                    noo = false;
+                                                    dalshe = false;
                                                 }
                                                 if (x == 7) 
                                                 { 
-                                                    noo = false; 
+                                                    dalshe = false; 
                                                 }
                                             }
                                         }
@@ -733,49 +733,49 @@ public class shahmots_stol : MonoBehaviour
                     {
 
                         int kol = UnityEngine.Random.Range(1, 4);
-                        bool noo = true;
+                        bool dalshe = true;
                         for (int i = 0; i < kol; i++)
                         {
                             int x = random_x;
                             int z = random_z + 1;
 
-                            if (noo)
+                            if (dalshe)
                             {
-                                bool gg = true;
-                                bool ggg = true;
+                                bool svobodno_s = true;
+                                bool svobodno_v_s = true;
                                 if(x != 7)
                                 {
                                     for (int s = 0; s < blok_1x1_kol; s++)
                                     {
                                         if (blok_1x1_position_x[s] == x + 1 && blok_1x1_position_z[s] == z)
                                         {
-                                            ggg = false;
+                                            svobodno_v_s = false;
                                         }
                                     }
                                 }
-                                bool h = true;
+                                bool svobodno_v_o = true;
                                 if(x != 0)
                                 {
                                     for (int s = 0; s < blok_1x1_kol; s++)
                                     {
                                         if (blok_1x1_position_x[s] == x && blok_1x1_position_z[s] == z + 1)
                                         {
-                                            h = false;
+                                            svobodno_v_o = false;
                                         }
                                     }
                                 }
-                                bool hh = true;
+                                bool svobodno_n_s = true;
                                 if(x != 0)
                                 {
                                     for (int s = 0; s < blok_1x1_kol; s++)
                                     {
                                         if (blok_1x1_position_x[s] == x - 1 && blok_1x1_position_z[s] == z)
                                         {
-                                            hh = false;
+                                            svobodno_n_s = false;
                                         }
                                     }
                                 }
-                                if (gg && ggg && h && hh)
+                                if (svobodno_s && svobodno_v_s && svobodno_v_o && svobodno_n_s)
                                 {
                                     if (x >= 0 && z >= 0 && x <= 7 && z <= 7)
                                     {
@@ -795,17 +795,17 @@ public class shahmots_stol : MonoBehaviour
                                         {
                                             if (x != 0 && z != 7 && ra_fishks_position_x[r] == x - 1 && ra_fishks_position_z[r] == z + 1)
                                             {
-                                                noo = false;
+                                                dalshe = false;
                                             }
                                             if (z != 7 && ra_fishks_position_x[r] == x && ra_fishks_position_z[r] == z + 1)
                                             {
-                                                noo = false;
+                                                dalshe = false;
                                             }
                                             if (x != 7 && z != 7 && ra_fishks_position_x[r] == x + 1 && ra_fishks_position_z[r] == z + 1)
                                             {
-                                                noo = false;
+                                                dalshe = false;
                                             }
-                                            if (z == 7) { noo = false; }
+                                            if (z == 7) { dalshe = false; }
                                         }
                                     }
                                 }
@@ -816,49 +816,49 @@ public class shahmots_stol : MonoBehaviour
                     {
 
                         int kol = UnityEngine.Random.Range(1, 4);
-                        bool noo = true;
+                        bool dalshe = true;
                         for (int i = 0; i < kol; i++)
                         {
                             int x = random_x - 1;
                             int z = random_z;
 
-                            if (noo)
+                            if (dalshe)
                             {
-                                bool gg = true;
+                                bool svobodno_s = true;
                                 if(z != 0)
                                 {
                                     for (int s = 0; s < blok_1x1_kol; s++)
                                     {
                                         if (blok_1x1_position_x[s] == x && blok_1x1_position_z[s] == z - 1)
                                         {
-                                            gg = false;
+                                            svobodno_s = false;
                                         }
                                     }
                                 }
-                                bool ggg = true;
-                                bool h = true;
+                                bool svobodno_v_s = true;
+                                bool svobodno_v_o = true;
                                 if(x != 0)
                                 {
                                     for (int s = 0; s < blok_1x1_kol; s++)
                                     {
                                         if (blok_1x1_position_x[s] == x && blok_1x1_position_z[s] == z + 1)
                                         {
-                                            h = false;
+                                            svobodno_v_o = false;
                                         }
                                     }
                                 }
-                                bool hh = true;
+                                bool svobodno_n_s = true;
                                 if (x != 0)
                                 {
                                     for (int s = 0; s < blok_1x1_kol; s++)
                                     {
                                         if (blok_1x1_position_x[s] == x - 1 && blok_1x1_position_z[s] == z)
                                         {
-                                            hh = false;
+                                            svobodno_n_s = false;
                                         }
                                     }
                                 }
-                                if (gg && ggg && h && hh)
+                                if (svobodno_s && svobodno_v_s && svobodno_v_o && svobodno_n_s)
                                 {
                                     if (x >= 0 && z >= 0 && x <= 7 && z <= 7)
                                     {
@@ -879,19 +879,19 @@ public class shahmots_stol : MonoBehaviour
                                             {
                                                 if (x != 0 && z != 0 && ra_fishks_position_x[r] == x - 1 && ra_fishks_position_z[r] == z - 1)
                                                 {
-                                                    noo = false;
+                                                    dalshe = false;
                                                 }
                                                 if (x != 0 && ra_fishks_position_x[r] == x - 1 && ra_fishks_position_z[r] == z)
                                                 {
-                                                    noo = false;
+                                                    dalshe = false;
                                                 }
                                                 if (x != 0 && z != 7 && ra_fishks_position_x[r] == x - 1 && ra_fishks_position_z[r] == z + 1)
                                                 {
-                                                    noo = false;
+                                                    dalshe = false;
                                                 }
                                                 if (x == 0) 
                                                 { 
-                                                    noo = false; 
+                                                    dalshe = false; 
                                                 }
                                             }
                                         }
@@ -970,9 +970,9 @@ public class shahmots_stol : MonoBehaviour
                                     if (ra_fishks[a] != ra_fishks[s])
                                     {
                                         Debug.Log(s);
-                                        for (int ssss = 0; ssss < ra_fishks[s].GetComponent<ra_fishka>().karts.Length; ssss++)
+                                        for (int k = 0; k < ra_fishks[s].GetComponent<ra_fishka>().karts.Length; k++)
                                         {
-                                            ra_fishks[s].GetComponent<ra_fishka>().karts[ssss].SetActive(false);
+                                            ra_fishks[s].GetComponent<ra_fishka>().karts[k].SetActive(false);
                                         }
                                     }
                                     else
@@ -1175,21 +1175,21 @@ public class shahmots_stol : MonoBehaviour
             if (clos_position[i]) { st += 1; }
         }
         // Ties between equally near player pieces are broken uniformly at random. Range with int
-        // bounds excludes st, so s indexes gg safely.
+        // bounds excludes st, so s indexes ravnye safely.
         if(st > 1)
         {
             int s = UnityEngine.Random.Range(0, st);
-            int[] gg = new int[st];
+            int[] ravnye = new int[st];
             int ss = 0;
             for (int i = 0; i < fishks.Length; i++)
             {
                 if (clos_position[i])
                 {
-                    gg[ss] = i;
+                    ravnye[ss] = i;
                     ss += 1;
                 }
             }
-            prov_poz[gg[s]] = true;
+            prov_poz[ravnye[s]] = true;
         }
         else
         {
@@ -1204,17 +1204,17 @@ public class shahmots_stol : MonoBehaviour
 
         //search clos fishk
 
-        int ffff = 0;
-        // ffff ends as the single piece picked above, or 0 if no player piece was flagged.
+        int blijaishaya = 0;
+        // blijaishaya ends as the single piece picked above, or 0 if no player piece was flagged.
         for (int i = 0; i < fishks.Length; i++)
         {
             if (prov_poz[i] && clos_position[i])
             {
-                ffff = i;
+                blijaishaya = i;
             }
         }
 
-        Vector3 hh;
+        Vector3 kletka;
 
         float clo = 999;
         int num = 0;
@@ -1225,10 +1225,10 @@ public class shahmots_stol : MonoBehaviour
         {
             if (generated_hod[i])
             {
-                hh = new Vector3(stol_position_x[position_x_new[i]], 0.5f, stol_position_z[position_z_new[i]]);
-                if (clo > Vector3.Distance(fishks[ffff].transform.position, hh)) 
+                kletka = new Vector3(stol_position_x[position_x_new[i]], 0.5f, stol_position_z[position_z_new[i]]);
+                if (clo > Vector3.Distance(fishks[blijaishaya].transform.position, kletka)) 
                 {
-                    clo = Vector3.Distance(fishks[ffff].transform.position, hh);
+                    clo = Vector3.Distance(fishks[blijaishaya].transform.position, kletka);
                     num = i;
                 }
             }
@@ -1265,9 +1265,9 @@ public class shahmots_stol : MonoBehaviour
                     {
                         if (ra_fishks[vf] != ra_fishks[b])
                         {
-                            for (int ssss = 0; ssss < ra_fishks[b].GetComponent<ra_fishka>().karts.Length; ssss++)
+                            for (int k = 0; k < ra_fishks[b].GetComponent<ra_fishka>().karts.Length; k++)
                             {
-                                ra_fishks[b].GetComponent<ra_fishka>().karts[ssss].SetActive(false);
+                                ra_fishks[b].GetComponent<ra_fishka>().karts[k].SetActive(false);
                             }
                         }
                         else
