@@ -324,13 +324,13 @@ public class ra_sey : MonoBehaviour
                         {
                             if (script_centr.karts_bitva_v_slot != null)
                             {
-                                bool asd = false;
-                                // asd makes sure each battle card fills only the first free hand
-                                // slot. Without it, one card would be copied into every empty
-                                // slot.
+                                bool polojena = false;
+                                // polojena makes sure each battle card fills only the first free
+                                // hand slot. Without it, one card would be copied into every
+                                // empty slot.
                                 for (int j = 0; j < script_centr.script_fishka.karts.Length; j++)
                                 {
-                                    if (script_centr.script_fishka.karts[j] == null && asd == false)
+                                    if (script_centr.script_fishka.karts[j] == null && polojena == false)
                                     {
 
                                         // A card that finds no free slot in the piece stays in
@@ -351,7 +351,7 @@ public class ra_sey : MonoBehaviour
                                         script_centr.bitva_damage[i] = 0;
                                         script_centr.bitva_stamina[i] = 0;
 
-                                        asd = true;
+                                        polojena = true;
                                     }
                                 }
                             }
@@ -385,7 +385,7 @@ public class ra_sey : MonoBehaviour
                                         // 6 slots, slot 0 goes to -21 + 6*2.8/2 = -12.6.
                                         script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition = new Vector3(-21 + 2.8f * i, 2.5f, 12.5f);
                                         script_centr.script_ra_fishka_aktiv.karts[i].transform.rotation = Quaternion.Euler(85, 0, 0);
-                                        script_centr.script_ra_fishka_aktiv.GetComponent<ra_fishka>().karts[i].transform.localPosition = new Vector3(script_centr.script_ra_fishka_aktiv.GetComponent<ra_fishka>().karts[i].transform.localPosition.x + script_centr.script_ra_fishka_aktiv.GetComponent<ra_fishka>().karts.Length * 2.8f / 2f, script_centr.script_ra_fishka_aktiv.GetComponent<ra_fishka>().karts[i].transform.localPosition.y, script_centr.script_ra_fishka_aktiv.GetComponent<ra_fishka>().karts[i].transform.localPosition.z);
+                                        script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition = new Vector3(script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition.x + script_centr.script_ra_fishka_aktiv.karts.Length * 2.8f / 2f, script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition.y, script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition.z);
                                         break;
                                     }
                                 }
