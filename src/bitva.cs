@@ -128,11 +128,11 @@ public class bitva : MonoBehaviour
                     // Cards are re-armed for the side whose flag is still set before the flags
                     // flip below, so the side about to move starts its turn with every occupied
                     // slot usable.
-                    script_centr.pk_bitva_can_use_karts[i] = true; ;
+                    script_centr.pk_bitva_can_use_karts[i] = true;
                 }
                 if (script_centr.bitva_pk_can_hod && script_centr.ra_karts_bitva[i] != null)
                 {
-                    script_centr.ra_bitva_can_use_karts[i] = true; ;
+                    script_centr.ra_bitva_can_use_karts[i] = true;
                 }
             }
             // Both flags flip together and hod_kol counts every half-turn. The zaic timers below
@@ -675,7 +675,7 @@ public class bitva : MonoBehaviour
                         kart.GetComponent<brevnopokaz>().mu_damage = script_centr.ra_bitva_damage[i];
                         kart.GetComponent<brevnopokaz>().mu_stamine = script_centr.ra_bitva_stamine[i];
                     }
-                };
+                }
             }
         }
     }
