@@ -393,24 +393,24 @@ public class centr : MonoBehaviour
         {
             // Gathering starts only when every piece holds 8 cards. Any null entry in fishks would
             // throw here.
-            int i1 = 0;
+            int polnye_fishki = 0;
 
             for (int i = 0; i < fishks.Length; i++)
             {
-                int i1kolvo_karts = 0;
+                int kolvo_karts = 0;
                 for (int z = 0; z < 8; z++)
                 {
                     if (fishks[i].GetComponent<fishka>().karts[z] != null)
                     {
-                        i1kolvo_karts += 1;
+                        kolvo_karts += 1;
                     }
                 }
-                if (i1kolvo_karts == 8)
+                if (kolvo_karts == 8)
                 {
-                    i1 += 1;
+                    polnye_fishki += 1;
                 }
             }
-            if (i1 == fishks.Length)
+            if (polnye_fishki == fishks.Length)
             {
                 sbor_start = true;
             }
