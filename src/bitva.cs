@@ -962,10 +962,10 @@ public class bitva : MonoBehaviour
     /// </summary>
     public void sortirovka_karts_ra()
     {
-        int[] peremen = new int[script_centr.script_ra_fishka_aktiv.karts.Length];
+        int[] kod_karts = new int[script_centr.script_ra_fishka_aktiv.karts.Length];
         for (int i = 0; i < script_centr.script_ra_fishka_aktiv.karts.Length; i++)
         {
-            peremen[i] = -1;
+            kod_karts[i] = -1;
         }
         for (int i = 0; i < script_centr.script_ra_fishka_aktiv.karts.Length; i++)
         {
@@ -973,23 +973,23 @@ public class bitva : MonoBehaviour
             {
                 if (script_centr.script_ra_fishka_aktiv.karts[i].name == "brevno")
                 {
-                    peremen[i] = 0;
+                    kod_karts[i] = 0;
                 }
                 if (script_centr.script_ra_fishka_aktiv.karts[i].name == "kapkan")
                 {
-                    peremen[i] = 1;
+                    kod_karts[i] = 1;
                 }
                 if (script_centr.script_ra_fishka_aktiv.karts[i].name == "mish")
                 {
-                    peremen[i] = 2;
+                    kod_karts[i] = 2;
                 }
                 if (script_centr.script_ra_fishka_aktiv.karts[i].name == "volk")
                 {
-                    peremen[i] = 3;
+                    kod_karts[i] = 3;
                 }
                 if (script_centr.script_ra_fishka_aktiv.karts[i].name == "zaic")
                 {
-                    peremen[i] = 4;
+                    kod_karts[i] = 4;
                 }
                 // Destroy takes effect at the end of the frame. The slot is overwritten below with
                 // the new instance either way.
@@ -1000,33 +1000,33 @@ public class bitva : MonoBehaviour
                 // An empty hand position takes the type of the first opponent battle card still
                 // present. Destroy waits for the end of the frame, so the slot is cleared now and
                 // the next empty position takes the next card.
-                for (int j = 0; j < script_centr.ra_karts_bitva.Length && peremen[i] == -1; j++)
+                for (int j = 0; j < script_centr.ra_karts_bitva.Length && kod_karts[i] == -1; j++)
                 {
                     if (script_centr.ra_karts_bitva[j])
                     {
                         if (script_centr.ra_karts_bitva[j] && script_centr.ra_karts_bitva[j].name == "brevno")
                         {
-                            peremen[i] = 0;
+                            kod_karts[i] = 0;
                             Destroy(script_centr.ra_karts_bitva[j]);
                         }
                         if (script_centr.ra_karts_bitva[j] && script_centr.ra_karts_bitva[j].name == "kapkan")
                         {
-                            peremen[i] = 1;
+                            kod_karts[i] = 1;
                             Destroy(script_centr.ra_karts_bitva[j]);
                         }
                         if (script_centr.ra_karts_bitva[j] && script_centr.ra_karts_bitva[j].name == "mish")
                         {
-                            peremen[i] = 2;
+                            kod_karts[i] = 2;
                             Destroy(script_centr.ra_karts_bitva[j]);
                         }
                         if (script_centr.ra_karts_bitva[j] && script_centr.ra_karts_bitva[j].name == "volk")
                         {
-                            peremen[i] = 3;
+                            kod_karts[i] = 3;
                             Destroy(script_centr.ra_karts_bitva[j]);
                         }
                         if (script_centr.ra_karts_bitva[j] && script_centr.ra_karts_bitva[j].name == "zaic")
                         {
-                            peremen[i] = 4;
+                            kod_karts[i] = 4;
                             Destroy(script_centr.ra_karts_bitva[j]);
                         }
                         script_centr.ra_karts_bitva[j] = null;
@@ -1036,15 +1036,15 @@ public class bitva : MonoBehaviour
         }
         for (int i = 0; i < script_centr.script_ra_fishka_aktiv.karts.Length; i++)
         {
-            if (peremen[i] == 0)
+            if (kod_karts[i] == 0)
             {
                 // The prefab is created with a world position and rotation that are replaced right
                 // after parenting, so only the later local position and rotation hold.
-                script_centr.script_ra_fishka_aktiv.karts[i] = Instantiate(script_centr.script_spawnkarts.game_karts[peremen[i]], new Vector3(24, 2.5f, -9.5f), Quaternion.Euler(30, 180, 0));
+                script_centr.script_ra_fishka_aktiv.karts[i] = Instantiate(script_centr.script_spawnkarts.game_karts[kod_karts[i]], new Vector3(24, 2.5f, -9.5f), Quaternion.Euler(30, 180, 0));
                 script_centr.script_ra_fishka_aktiv.karts[i].transform.SetParent(script_centr.glav_ra.transform, false);
-                script_centr.script_ra_fishka_aktiv.damage[i] = script_centr.damag_karts_prifab[peremen[i]];
-                script_centr.script_ra_fishka_aktiv.hp[i] = script_centr.hp_karts_prifab[peremen[i]];
-                script_centr.script_ra_fishka_aktiv.stamina[i] = script_centr.stamin_karts_prifab[peremen[i]];
+                script_centr.script_ra_fishka_aktiv.damage[i] = script_centr.damag_karts_prifab[kod_karts[i]];
+                script_centr.script_ra_fishka_aktiv.hp[i] = script_centr.hp_karts_prifab[kod_karts[i]];
+                script_centr.script_ra_fishka_aktiv.stamina[i] = script_centr.stamin_karts_prifab[kod_karts[i]];
                 script_centr.script_ra_fishka_aktiv.karts[i].name = "brevno";
                 // Cards are laid out 2.8 apart from x = -21 and then shifted by half the hand
                 // width. For a hand of 5, card 0 sits at -21 + 7 = -14 and card 4 at -21 + 11.2 +
@@ -1053,49 +1053,49 @@ public class bitva : MonoBehaviour
                 script_centr.script_ra_fishka_aktiv.karts[i].transform.rotation = Quaternion.Euler(85, 0, 0);
                 script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition = new Vector3(script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition.x + script_centr.script_ra_fishka_aktiv.karts.Length * 2.8f / 2, script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition.y, script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition.z);
             }
-            if (peremen[i] == 1)
+            if (kod_karts[i] == 1)
             {
-                script_centr.script_ra_fishka_aktiv.karts[i] = Instantiate(script_centr.script_spawnkarts.game_karts[peremen[i]], new Vector3(24, 2.5f, -9.5f), Quaternion.Euler(30, 180, 0));
+                script_centr.script_ra_fishka_aktiv.karts[i] = Instantiate(script_centr.script_spawnkarts.game_karts[kod_karts[i]], new Vector3(24, 2.5f, -9.5f), Quaternion.Euler(30, 180, 0));
                 script_centr.script_ra_fishka_aktiv.karts[i].transform.SetParent(script_centr.glav_ra.transform, false);
-                script_centr.script_ra_fishka_aktiv.damage[i] = script_centr.damag_karts_prifab[peremen[i]];
-                script_centr.script_ra_fishka_aktiv.hp[i] = script_centr.hp_karts_prifab[peremen[i]];
-                script_centr.script_ra_fishka_aktiv.stamina[i] = script_centr.stamin_karts_prifab[peremen[i]];
+                script_centr.script_ra_fishka_aktiv.damage[i] = script_centr.damag_karts_prifab[kod_karts[i]];
+                script_centr.script_ra_fishka_aktiv.hp[i] = script_centr.hp_karts_prifab[kod_karts[i]];
+                script_centr.script_ra_fishka_aktiv.stamina[i] = script_centr.stamin_karts_prifab[kod_karts[i]];
                 script_centr.script_ra_fishka_aktiv.karts[i].name = "kapkan";
                 script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition = new Vector3(-21 + (2.8f * i), 2.5f, 12.5f);
                 script_centr.script_ra_fishka_aktiv.karts[i].transform.rotation = Quaternion.Euler(85, 0, 0);
                 script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition = new Vector3(script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition.x + script_centr.script_ra_fishka_aktiv.karts.Length * 2.8f / 2, script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition.y, script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition.z);
             }
-            if (peremen[i] == 2)
+            if (kod_karts[i] == 2)
             {
-                script_centr.script_ra_fishka_aktiv.karts[i] = Instantiate(script_centr.script_spawnkarts.game_karts[peremen[i]], new Vector3(24, 2.5f, -9.5f), Quaternion.Euler(30, 180, 0));
-                script_centr.script_ra_fishka_aktiv.damage[i] = script_centr.damag_karts_prifab[peremen[i]];
+                script_centr.script_ra_fishka_aktiv.karts[i] = Instantiate(script_centr.script_spawnkarts.game_karts[kod_karts[i]], new Vector3(24, 2.5f, -9.5f), Quaternion.Euler(30, 180, 0));
+                script_centr.script_ra_fishka_aktiv.damage[i] = script_centr.damag_karts_prifab[kod_karts[i]];
                 script_centr.script_ra_fishka_aktiv.karts[i].transform.SetParent(script_centr.glav_ra.transform, false);
-                script_centr.script_ra_fishka_aktiv.hp[i] = script_centr.hp_karts_prifab[peremen[i]];
-                script_centr.script_ra_fishka_aktiv.stamina[i] = script_centr.stamin_karts_prifab[peremen[i]];
+                script_centr.script_ra_fishka_aktiv.hp[i] = script_centr.hp_karts_prifab[kod_karts[i]];
+                script_centr.script_ra_fishka_aktiv.stamina[i] = script_centr.stamin_karts_prifab[kod_karts[i]];
                 script_centr.script_ra_fishka_aktiv.karts[i].name = "mish";
                 script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition = new Vector3(-21 + (2.8f * i), 2.5f, 12.5f);
                 script_centr.script_ra_fishka_aktiv.karts[i].transform.rotation = Quaternion.Euler(85, 0, 0);
                 script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition = new Vector3(script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition.x + script_centr.script_ra_fishka_aktiv.karts.Length * 2.8f / 2, script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition.y, script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition.z);
             }
-            if (peremen[i] == 3)
+            if (kod_karts[i] == 3)
             {
-                script_centr.script_ra_fishka_aktiv.karts[i] = Instantiate(script_centr.script_spawnkarts.game_karts[peremen[i]], new Vector3(24, 2.5f, -9.5f), Quaternion.Euler(30, 180, 0));
-                script_centr.script_ra_fishka_aktiv.damage[i] = script_centr.damag_karts_prifab[peremen[i]];
+                script_centr.script_ra_fishka_aktiv.karts[i] = Instantiate(script_centr.script_spawnkarts.game_karts[kod_karts[i]], new Vector3(24, 2.5f, -9.5f), Quaternion.Euler(30, 180, 0));
+                script_centr.script_ra_fishka_aktiv.damage[i] = script_centr.damag_karts_prifab[kod_karts[i]];
                 script_centr.script_ra_fishka_aktiv.karts[i].transform.SetParent(script_centr.glav_ra.transform, false);
-                script_centr.script_ra_fishka_aktiv.hp[i] = script_centr.hp_karts_prifab[peremen[i]];
-                script_centr.script_ra_fishka_aktiv.stamina[i] = script_centr.stamin_karts_prifab[peremen[i]];
+                script_centr.script_ra_fishka_aktiv.hp[i] = script_centr.hp_karts_prifab[kod_karts[i]];
+                script_centr.script_ra_fishka_aktiv.stamina[i] = script_centr.stamin_karts_prifab[kod_karts[i]];
                 script_centr.script_ra_fishka_aktiv.karts[i].name = "volk";
                 script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition = new Vector3(-21 + (2.8f * i), 2.5f, 12.5f);
                 script_centr.script_ra_fishka_aktiv.karts[i].transform.rotation = Quaternion.Euler(85, 0, 0);
                 script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition = new Vector3(script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition.x + script_centr.script_ra_fishka_aktiv.karts.Length * 2.8f / 2, script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition.y, script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition.z);
             }
-            if (peremen[i] == 4)
+            if (kod_karts[i] == 4)
             {
-                script_centr.script_ra_fishka_aktiv.karts[i] = Instantiate(script_centr.script_spawnkarts.game_karts[peremen[i]], new Vector3(24, 2.5f, -9.5f), Quaternion.Euler(30, 180, 0));
+                script_centr.script_ra_fishka_aktiv.karts[i] = Instantiate(script_centr.script_spawnkarts.game_karts[kod_karts[i]], new Vector3(24, 2.5f, -9.5f), Quaternion.Euler(30, 180, 0));
                 script_centr.script_ra_fishka_aktiv.karts[i].transform.SetParent(script_centr.glav_ra.transform, false);
-                script_centr.script_ra_fishka_aktiv.damage[i] = script_centr.damag_karts_prifab[peremen[i]];
-                script_centr.script_ra_fishka_aktiv.hp[i] = script_centr.hp_karts_prifab[peremen[i]];
-                script_centr.script_ra_fishka_aktiv.stamina[i] = script_centr.stamin_karts_prifab[peremen[i]];
+                script_centr.script_ra_fishka_aktiv.damage[i] = script_centr.damag_karts_prifab[kod_karts[i]];
+                script_centr.script_ra_fishka_aktiv.hp[i] = script_centr.hp_karts_prifab[kod_karts[i]];
+                script_centr.script_ra_fishka_aktiv.stamina[i] = script_centr.stamin_karts_prifab[kod_karts[i]];
                 script_centr.script_ra_fishka_aktiv.karts[i].name = "zaic";
                 script_centr.script_ra_fishka_aktiv.karts[i].transform.SetParent(script_centr.glav_ra.transform, false);
                 script_centr.script_ra_fishka_aktiv.karts[i].transform.localPosition = new Vector3(-21 + (2.8f * i), 2.5f, 12.5f);
