@@ -961,8 +961,7 @@ public class shahmots_stol : MonoBehaviour
                             script_centr.bitva_ra_can_hod = false;
 
                             // Only the attacked opponent's cards stay visible. Every other live
-                            // opponent has all its cards hidden; null card slots of the active one
-                            // are skipped.
+                            // opponent has all its cards hidden; null card slots are skipped.
                             for (int s = 0; s < ra_fishks.Length; s++)
                             {
                                 if (ra_fishks[s] != null)
@@ -972,7 +971,7 @@ public class shahmots_stol : MonoBehaviour
                                         Debug.Log(s);
                                         for (int k = 0; k < ra_fishks[s].GetComponent<ra_fishka>().karts.Length; k++)
                                         {
-                                            ra_fishks[s].GetComponent<ra_fishka>().karts[k].SetActive(false);
+                                            if (ra_fishks[s].GetComponent<ra_fishka>().karts[k]) { ra_fishks[s].GetComponent<ra_fishka>().karts[k].SetActive(false); }
                                         }
                                     }
                                     else
@@ -1267,7 +1266,7 @@ public class shahmots_stol : MonoBehaviour
                         {
                             for (int k = 0; k < ra_fishks[b].GetComponent<ra_fishka>().karts.Length; k++)
                             {
-                                ra_fishks[b].GetComponent<ra_fishka>().karts[k].SetActive(false);
+                                if (ra_fishks[b].GetComponent<ra_fishka>().karts[k]) { ra_fishks[b].GetComponent<ra_fishka>().karts[k].SetActive(false); }
                             }
                         }
                         else

@@ -281,6 +281,38 @@ public class BattleEndTests
         Assert.DoesNotContain("Exception", game.errors.ToString());
     }
 
+    // Seed 12: ra_fishka_3 wins a battle and keeps empty hand positions; then ra_fishka_0 meets
+    // fishka_4, by the bell or by fishka_4's step up.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void a_battle_starts_after_the_opponent_won_one_that_cost_it_cards(bool by_step)
+    {
+        var game = new Game(12).to_board().begin().battle().fight();
+        centr c = game.centr;
+        Assert.Equal(22, game.sey.reakc_number);
+        GameObject winner = c.ra_fishka_aktiv;
+        game.close().Do("wait 1", "centr smena_mesta_r");
+        Assert.Contains(winner.GetComponent<ra_fishka>().karts, k => k == null);
+
+        if (by_step)
+        {
+            game.Do("fishka_4 vibor_fishka_sh", "fishka_4 u_hod_fishka fishka_4/hod_u");
+        }
+        else
+        {
+            game.battle();
+        }
+        Assert.NotEqual(winner, c.ra_fishka_aktiv);
+        Assert.True(c.stol[1]);
+        // The attacked piece's hand shows, and the opponent fills its four slots.
+        GameObject[] attacked = by_step ? c.script_ra_fishka_aktiv.karts : c.script_fishka.karts;
+        Assert.All(attacked, k => Assert.True(k == null || k.activeSelf));
+        Assert.Contains(attacked, k => k != null);
+        Assert.All(c.ra_karts_bitva, k => Assert.True(k != null));
+        Assert.DoesNotContain("Exception", game.errors.ToString());
+    }
+
     [Fact]
     public void both_out_of_cards_lose_both_pieces()
     {
